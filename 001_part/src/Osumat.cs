@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public static class Civilian  {
+	
+	public static int count = 0;
+
+	public static void Calculate(int number)
+	{
+		count += number;
+		if (count < 0) 
+		{ //never less than 0
+			count = 0;
+		}
+	}
+	
+	public static void Reset()
+	{
+		count = 0;
+	}
+
+}
+
+public static class Zombie  {
+	
+	public static int count = 0;
+	
+	public static void Calculate(int number)
+	{
+		count += number;
+		if (count < 0) 
+		{ //never less than 0
+			count = 0;
+		}
+	}
+	
+	public static void Reset()
+	{
+		count = 0;
+	}
+	
+}

@@ -1,0 +1,13 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class debugCarVal : MonoBehaviour
+{
+    public virtual void OnGUI()
+    {
+        // GetFloat returns 0 for unset keys; note TurnSpeed shows the Sensitivity key.
+        GUI.Label(new Rect(10, 20, 200, 140), ("Speed: " + PlayerPrefs.GetFloat("PSpeed") + "\nAcceleration: " + PlayerPrefs.GetFloat("PAcceleration") + "\nDeceleration: " + PlayerPrefs.GetFloat("PDeceleration") + "\nFriction: " + PlayerPrefs.GetFloat("Friction") + "\nSideFriction: " + PlayerPrefs.GetFloat("SideFriction") + "\nTurnSpeed: " + PlayerPrefs.GetFloat("Sensitivity") + "\nEnemySpeed: " + PlayerPrefs.GetFloat("ESpeed")));
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class soomlaInit : MonoBehaviour {
+
+	
+	public virtual void Start () {
+	}
+	
+	public virtual void Update () {
+	}
+}
