@@ -1,0 +1,84 @@
+// Stand-in for the EasySocial plugin: the phone's share sheet for Facebook, Twitter, Sina Weibo
+// and Tencent Weibo. Every network can be posted to; each post is recorded in EasySocial.Posts
+// and completes at once, raising that network's event with SocialResult.Success.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+public enum SocialResult
+{
+	Success
+}
+
+public static class EasySocial
+{
+	public enum Network
+	{
+		Facebook,
+		Twitter,
+		SinaWeibo,
+		TencentWeibo
+	}
+
+	public class Post
+	{
+		public Network Network { get; private set; }
+		public string Text { get; private set; }
+		public string ImagePath { get; private set; }
+		public string Url { get; private set; }
+
+		public Post(Network network, string text, string imagePath, string url)
+		{
+			Network = network;
+			Text = text;
+			ImagePath = imagePath;
+			Url = url;
+		}
+	}
+
+	// Every post made, oldest first.
+	public static readonly List<Post> Posts = new List<Post>();
+
+	public static event Action<SocialResult> facebookPostEvent;
+	public static event Action<SocialResult> twitterPostEvent;
+	public static event Action<SocialResult> sinaWeiboPostEvent;
+	public static event Action<SocialResult> tencentWeiboPostEvent;
+
+	public static bool CanPostToFacebook() { return true; }
+	public static bool CanPostToTwitter() { return true; }
+	public static bool CanPostToSinaWeibo() { return true; }
+	public static bool CanPostToTencentWeibo() { return true; }
+
+	public static void PostToFacebook(string text, string imagePath, string url)
+	{
+		Posts.Add(new Post(Network.Facebook, text, imagePath, url));
+		if (facebookPostEvent != null) facebookPostEvent(SocialResult.Success);
+	}
+
+	public static void PostToTwitter(string text, string imagePath, string url)
+	{
+		Posts.Add(new Post(Network.Twitter, text, imagePath, url));
+		if (twitterPostEvent != null) twitterPostEvent(SocialResult.Success);
+	}
+
+	public static void PostToSinaWeibo(string text, string imagePath, string url)
+	{
+		Posts.Add(new Post(Network.SinaWeibo, text, imagePath, url));
+		if (sinaWeiboPostEvent != null) sinaWeiboPostEvent(SocialResult.Success);
+	}
+
+	public static void PostToTencentWeibo(string text, string imagePath, string url)
+	{
+		Posts.Add(new Post(Network.TencentWeibo, text, imagePath, url));
+		if (tencentWeiboPostEvent != null) tencentWeiboPostEvent(SocialResult.Success);
+	}
+
+	// Where Application.CaptureScreenshot(fileName) puts its file: the app's persistent data
+	// folder (UNITY_PERSISTENT_DATA_PATH), else the temp folder.
+	public static string CompletePathForScreenshot(string fileName)
+	{
+		string folder = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+		if (string.IsNullOrEmpty(folder)) folder = Path.GetTempPath();
+		return Path.Combine(folder, fileName);
+	}
+}
