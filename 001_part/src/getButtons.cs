@@ -32,7 +32,7 @@ public class getButtons : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             // Ray from cam through the touch; only colliders named buttonRight or buttonLeft
-            // count.
+            // steer.
             Ray ray = cam.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 
@@ -40,6 +40,9 @@ public class getButtons : MonoBehaviour
             // A touch that hits neither button leaves the flags unchanged.
             if (Physics.Raycast(ray, out hit))
             {
+                // The first frame of a touch clicks the button it hits.
+                if (Input.GetMouseButtonDown(0))
+                    hit.collider.SendMessage("Click", SendMessageOptions.DontRequireReceiver);
                 if (hit.collider.name == "buttonRight")
                 {
                     right = true;

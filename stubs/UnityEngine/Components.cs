@@ -126,7 +126,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute;
+		public bool loop, mute, ignoreListenerVolume;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
 		public void Stop () { isPlaying = false; }

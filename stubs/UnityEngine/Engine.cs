@@ -345,6 +345,23 @@ namespace UnityEngine
 
 		static bool Runs (MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.awoken && mb.gameObject.activeInHierarchy; }
 
+		// ---- input, set by the host for the next frames ----
+
+		/// <summary>Holds a key down ("escape", "return", "c", "1") until released.</summary>
+		public static void HoldKey (string key, bool down) { Input.Hold (key, down); }
+		/// <summary>Presses a key for the next frame only.</summary>
+		public static void PressKey (string key) { Input.Press (key); }
+		public static void SetAxis (string axis, float value) { Input.SetAxis (axis, value); }
+		/// <summary>Holds a touch (and mouse button 0) at that screen point; null lifts it.</summary>
+		public static void Touch (Vector2? screenPoint) { Input.SetTouch (screenPoint); }
+		/// <summary>A touch at that screen point for the next frame only.</summary>
+		public static void Tap (Vector2 screenPoint) { Input.Tap (screenPoint); }
+		/// <summary>Presses the GUI.Button with that label at the next OnGUI.</summary>
+		public static void PressButton (string label) { GUI.Press (label); }
+		/// <summary>Types that text into the next GUI.TextField.</summary>
+		public static void Type (string text) { GUI.Type (text); }
+		public static void SetScreen (int width, int height) { Screen.width = width; Screen.height = height; }
+
 		// ---- what is shown ----
 
 		/// <summary>The visible texts: TextMesh and GUIText on active objects, then the last frame's GUI labels.</summary>

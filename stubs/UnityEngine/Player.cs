@@ -220,7 +220,7 @@ namespace UnityEngine
 		internal static int level = 1;
 		public static string[] names { get; } = { "Fastest", "Fantastic" };
 		public static int GetQualityLevel () { return level; }
-		public static void SetQualityLevel (int index) { level = Mathf.Clamp (index, 0, names.Length - 1); }
+		public static void SetQualityLevel (int index, bool applyExpensiveChanges) { level = Mathf.Clamp (index, 0, names.Length - 1); }
 	}
 
 	public static class AudioListener
