@@ -78,7 +78,25 @@ namespace UnityEngine
 				if (go.transform.parent == null) Kill (go);
 			Application.loadedLevelName = scene != null ? scene.name : target as string ?? "";
 			Application.loadedLevel = scene != null ? scene.index : target is int n ? n : -1;
-			scene?.build ();
+			if (scene != null) Build (scene.build);
+		}
+
+		static List<Component> building;
+
+		/// <summary>
+		/// Makes objects as a scene load does: Awake and OnEnable wait until all of them are made
+		/// and their fields set.
+		/// </summary>
+		public static void Build (Action build)
+		{
+			var outer = building;
+			building = new List<Component> ();
+			try { build (); }
+			finally {
+				var made = building;
+				building = outer;
+				foreach (var c in made) if (!c.destroyed && c.gameObject.activeInHierarchy) Awaken (c);
+			}
 		}
 
 		// ---- objects ----
@@ -103,6 +121,7 @@ namespace UnityEngine
 
 		internal static void Awaken (Component c)
 		{
+			if (building != null) { building.Add (c); return; }
 			if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy && !c.gameObject.isPrefab) {
 				mb.awoken = true;
 				Message (mb, "Awake");

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using Xunit;
+
+/// <summary>The start: the example plays the host's part through a whole session.</summary>
+public class ExampleTests : GameTest
+{
+	[Fact]
+	public void AfterACrashTheTitleShowsTheNewRecord ()
+	{
+		var output = new StringWriter ();
+		TextReader stdin = Console.In;
+		TextWriter stdout = Console.Out;
+		Console.SetIn (new StringReader ("wait 2\ntouch NEW GAME\nwait 4\nwait 1\nkey escape\ntouch TITLE\nwait 1\nquit\n"));
+		Console.SetOut (output);
+		try { Program.Main (); } finally { Console.SetIn (stdin); Console.SetOut (stdout); }
+		string[] lines = output.ToString ().Split ('\n', StringSplitOptions.RemoveEmptyEntries);
+		Assert.StartsWith ("[title] NEW GAME", lines[1]);
+		Assert.Contains (lines, l => l.StartsWith ("[mall]") && l.Contains ("GAME OVER"));
+		Assert.StartsWith ("[title]", lines[^1]);
+		Assert.Matches (@"HIGH-SCORE 00:0\d\.\d\d", lines[^1]);
+		Assert.DoesNotContain ("HIGH-SCORE 00:00.00", lines[^1]);
+	}
+}
