@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -30,8 +29,8 @@ public abstract class GameTest
 	{
 		Engine.Reset ();
 		foreach (var kv in initial) {
-			if (kv.Key.IsInitOnly) (kv.Value as IList)?.Clear ();
-			else kv.Key.SetValue (null, kv.Value is IList list && !(list is Array) ? Activator.CreateInstance (list.GetType ()) : kv.Value);
+			if (!kv.Key.IsInitOnly) kv.Key.SetValue (null, kv.Value);
+			if (!(kv.Value is Array)) kv.Value?.GetType ().GetMethod ("Clear", Type.EmptyTypes)?.Invoke (kv.Value, null);
 		}
 	}
 
