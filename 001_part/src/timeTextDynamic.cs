@@ -31,7 +31,7 @@ public class timeTextDynamic : MonoBehaviour {
 		string secondsText = seconds.ToString(format);
 		string secondsText2;
 		// Pads the seconds with a leading zero below ten, so 7.3 shows as "00:07.3".
-		if (Score.time < 10) {
+		if (seconds < 10) {
 			secondsText2= "0"+ secondsText;
 		} else {
 			secondsText2 = secondsText;
