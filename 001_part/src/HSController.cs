@@ -31,7 +31,7 @@ public class HSController : MonoBehaviour {
    rankUrl = "http://scores.example/scoreServer/" + Application.loadedLevelName + "/checkrank.php?";
    namesUrl = "http://scores.example/scoreServer/" + Application.loadedLevelName + "/dNames.php"; //dynamic names
    timesUrl = "http://scores.example/scoreServer/" + Application.loadedLevelName + "/dTimes.php"; //dynamic times
-   levelTime = Application.loadedLevelName + "Time" ;
+   levelTime = Application.loadedLevelName + "_time" ;
    	StartCoroutine(getNames()); //reads names of the highscore
    	StartCoroutine(getTimes()); //reads time of the highscore
    	if (PlayerPrefs.GetFloat(levelTime) > 1)

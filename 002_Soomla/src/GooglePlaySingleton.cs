@@ -325,8 +325,9 @@ public class GooglePlaySingleton
         if(levelcode==5)
             levelname = "square";
 
-        // Code 1, for example, gives "mall_time", "mall_gc_time" and "mall_rank".
-        levellbid = levelname + "_time";
+        // Code 1, for example, gives "LEADERBOARD_ID_MALL" (the board ReportScore posts
+        // mall_time to), "mall_gc_time" and "mall_rank".
+        levellbid = "LEADERBOARD_ID_" + levelname.ToUpperInvariant();
 
         levelgcid = levelname + "_gc_time";
 
