@@ -1,6 +1,9 @@
 // Stand-in for the game's own score server (written here, not the real one): the users and
 // each user's best time per level, in memory, behind one lock. Times are kept in hundredths
-// of a second; the clients send seconds with two decimals ("83.46"). Hashes are not checked.
+// of a second; the clients send seconds with two decimals ("83.46"). Hashes and passwords on
+// get and post are not checked. A post is kept on its level's board and on its folder's board:
+// HS2 posts to pako/post.php with a level but asks pako/checkrank.php, display.php, dNames.php and
+// dTimes.php without one, so those read the pako board, every user's best over all levels.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,16 +36,13 @@ namespace ScoreServerStandIn
                         return known == password ? "user recognized." : "wrong password.";
                     case "get.php":
                         if (string.IsNullOrEmpty(name)) break;
-                        if (!PasswordFits(name, query)) return "wrong password.";
                         return Board(level).TryGetValue(name, out long time) ? time.ToString(CultureInfo.InvariantCulture) : "0";
                     case "post.php":
                     case "addscore.php":
                         long posted;
                         if (string.IsNullOrEmpty(name) || !Hundredths(Get(query, "time") ?? Get(query, "score"), out posted)) break;
-                        if (!PasswordFits(name, query)) return "wrong password.";
-                        Dictionary<string, long> board = Board(level);
-                        if (board.TryGetValue(name, out long old) && old >= posted) return "score kept.";
-                        board[name] = posted;
+                        foreach (Dictionary<string, long> board in new[] { Board(level), Board(folder) })
+                            if (!board.TryGetValue(name, out long old) || old < posted) board[name] = posted;
                         return "score saved.";
                     case "checkrank.php":
                         long score;
@@ -73,13 +73,6 @@ namespace ScoreServerStandIn
         static string Level(string level)
         {
             return level.EndsWith("_time", StringComparison.Ordinal) ? level.Substring(0, level.Length - 5) : level;
-        }
-
-        // A registered user must send the password given at registration, if a password is sent.
-        bool PasswordFits(string name, Dictionary<string, string> query)
-        {
-            string sent = Get(query, "password"), known;
-            return sent == null || !passwords.TryGetValue(name, out known) || known == sent;
         }
 
         Dictionary<string, long> Board(string level)
