@@ -82,3 +82,21 @@ public abstract class GameTest
 
 	protected static List<string> Shown () { return Engine.Shown (); }
 }
+
+/// <summary>A test against the score server stand-in, started on a free port, with WWW pointed at it.</summary>
+public abstract class OnlineTest : GameTest, IDisposable
+{
+	protected readonly ScoreServerStandIn.ScoreServer server = new ScoreServerStandIn.ScoreServer (0);
+
+	protected OnlineTest ()
+	{
+		server.Start ();
+		Environment.SetEnvironmentVariable ("WWW_PROXY", "http://127.0.0.1:" + server.Port);
+	}
+
+	public void Dispose ()
+	{
+		Environment.SetEnvironmentVariable ("WWW_PROXY", null);
+		server.Stop ();
+	}
+}

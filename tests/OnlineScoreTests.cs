@@ -5,21 +5,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job 23: the game's own online leaderboard, against the score server stand-in.</summary>
-public class OnlineScoreTests : GameTest, IDisposable
+public class OnlineScoreTests : OnlineTest
 {
-	readonly ScoreServer server = new ScoreServer (0);
-
 	public OnlineScoreTests ()
 	{
-		server.Start ();
-		Environment.SetEnvironmentVariable ("WWW_PROXY", "http://127.0.0.1:" + server.Port);
 		PlayerPrefs.SetString ("RecordName", "ANNA");
-	}
-
-	public void Dispose ()
-	{
-		Environment.SetEnvironmentVariable ("WWW_PROXY", null);
-		server.Stop ();
 	}
 
 	void Post (string file, string query) { int status; server.Answer ("/scoreServer/" + file + "?" + query, out status); }

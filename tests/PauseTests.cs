@@ -7,25 +7,27 @@ public class PauseTests : GameTest
 	[Fact]
 	public void EscapePausesAndTheResumeButtonResumes ()
 	{
-		var core = Make ("core", typeof (core));
-		var pauseCam = Make ("pause camera", typeof (Camera));
-		var guiCam = Make ("gui camera", typeof (Camera));
-		var pause = core.AddComponent<pause> ();
-		pause.pauseCam = pauseCam.camera;
-		pause.guiCam = guiCam.camera;
-		pause.enabled = true;
-		var resume = Button<buttonResume> ();
-		resume.core = core;
+		GameObject core = null, pauseCam = null, guiCam = null;
+		Engine.Build (() => {
+			core = Make ("core", typeof (core), typeof (pause));
+			pauseCam = Make ("pause camera", typeof (Camera));
+			guiCam = Make ("gui camera", typeof (Camera));
+			Get<pause> (core).pauseCam = pauseCam.camera;
+			Get<pause> (core).guiCam = guiCam.camera;
+			Button<buttonResume> ().core = core;
+		});
+		var resume = GameObject.Find ("buttonResume");
 		Engine.PressKey ("escape");
 		Engine.Frame ();
 		Assert.True (global::core.isPaused);
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (pauseCam.camera.enabled);
 		Assert.False (guiCam.camera.enabled);
-		Touch (resume.gameObject);
+		Touch (resume);
 		Assert.False (global::core.isPaused);
 		Assert.Equal (1f, Time.timeScale);
 		Assert.False (pauseCam.camera.enabled);
+		Assert.Empty (Engine.Exceptions);
 	}
 
 	[Fact]

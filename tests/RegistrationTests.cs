@@ -1,25 +1,10 @@
 using System;
-using ScoreServerStandIn;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Job 10: online registration, against the score server stand-in.</summary>
-public class RegistrationTests : GameTest, IDisposable
+public class RegistrationTests : OnlineTest
 {
-	readonly ScoreServer server = new ScoreServer (0);
-
-	public RegistrationTests ()
-	{
-		server.Start ();
-		Environment.SetEnvironmentVariable ("WWW_PROXY", "http://127.0.0.1:" + server.Port);
-	}
-
-	public void Dispose ()
-	{
-		Environment.SetEnvironmentVariable ("WWW_PROXY", null);
-		server.Stop ();
-	}
-
 	// The name scene's OK button: buttonNamePrompt with register and its guide text.
 	static register NameScene ()
 	{
