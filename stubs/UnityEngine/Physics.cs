@@ -278,7 +278,7 @@ namespace UnityEngine
 			float step = Math.Min (speed * dt, Math.Max (0, dist - stoppingDistance));
 			velocity = dt > 0 ? dir * step / dt : Vector3.zero;
 			if (updatePosition) transform.position += dir * step;
-			if (updateRotation && dir != Vector3.zero && step > 0) transform.rotation = Quaternion.LookRotation (dir);
+			if (updateRotation && dir != Vector3.zero && step > 0) transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.LookRotation (dir), angularSpeed * dt);
 		}
 	}
 }
