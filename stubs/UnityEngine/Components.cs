@@ -142,6 +142,8 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
+		/// <summary>The clip playing on each layer: a clip replaces the one on its own layer only.</summary>
+		readonly Dictionary<int, string> layers = new Dictionary<int, string> ();
 		/// <summary>The clip last played or faded to, null after Stop.</summary>
 		public string playing;
 		public AnimationState this[string name]
@@ -152,12 +154,12 @@ namespace UnityEngine
 			}
 		}
 		public bool isPlaying { get { return playing != null; } }
-		public bool IsPlaying (string name) { return playing == name; }
+		public bool IsPlaying (string name) { return layers.TryGetValue (this[name].layer, out var n) && n == name; }
 		public bool Play () { return true; }
-		public bool Play (string animation) { playing = animation; return true; }
-		public void CrossFade (string animation) { playing = animation; }
-		public void CrossFade (string animation, float fadeLength) { playing = animation; }
-		public void Stop () { playing = null; }
+		public bool Play (string animation) { layers[this[animation].layer] = playing = animation; return true; }
+		public void CrossFade (string animation) { Play (animation); }
+		public void CrossFade (string animation, float fadeLength) { Play (animation); }
+		public void Stop () { playing = null; layers.Clear (); }
 	}
 
 	public class ParticleSystem : Component
