@@ -161,6 +161,7 @@ namespace UnityEngine
 					if (c is Transform || c.destroyed) continue;
 					var copy = (Component)Activator.CreateInstance (c.GetType (), true);
 					copy.gameObject = go; copy.name = go.name;
+					if (c is Behaviour b) ((Behaviour)copy).enabledValue = b.enabled;
 					go.components.Add (copy);
 					map[c] = copy;
 					made.Add (copy);
