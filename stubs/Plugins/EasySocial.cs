@@ -73,12 +73,9 @@ public static class EasySocial
 		if (tencentWeiboPostEvent != null) tencentWeiboPostEvent(SocialResult.Success);
 	}
 
-	// Where Application.CaptureScreenshot(fileName) puts its file: the app's persistent data
-	// folder (UNITY_PERSISTENT_DATA_PATH), else the temp folder.
+	// Where Application.CaptureScreenshot(fileName) puts its file: the app's persistent data folder.
 	public static string CompletePathForScreenshot(string fileName)
 	{
-		string folder = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-		if (string.IsNullOrEmpty(folder)) folder = Path.GetTempPath();
-		return Path.Combine(folder, fileName);
+		return Path.Combine(UnityEngine.Application.persistentDataPath, fileName);
 	}
 }
