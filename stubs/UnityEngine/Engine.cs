@@ -252,14 +252,6 @@ namespace UnityEngine
 			if (m != null) Call (mb, m, null);
 		}
 
-		internal static void Message (MonoBehaviour mb, string name, object arg)
-		{
-			var m = mb.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault (x => x.Name == name && x.GetParameters ().Length == 1);
-			if (m != null) Call (mb, m, new[] { arg });
-			else Message (mb, name);
-		}
-
 		internal static void Call (MonoBehaviour mb, MethodInfo m, object[] args)
 		{
 			try {

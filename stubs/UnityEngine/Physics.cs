@@ -231,9 +231,7 @@ namespace UnityEngine
 			var targets = new List<GameObject> { self.gameObject };
 			var rb = self.attachedRigidbody;
 			if (rb && rb.gameObject != self.gameObject) targets.Add (rb.gameObject);
-			foreach (var go in targets)
-				foreach (var mb in go.components.OfType<MonoBehaviour> ().ToList ())
-					if (mb.awoken && !mb.destroyed) Engine.Message (mb, "OnCollisionEnter", collision);
+			foreach (var go in targets) go.SendMessage ("OnCollisionEnter", collision, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
