@@ -27,10 +27,9 @@ public class OnlineScoreTests : OnlineTest
 	public void ARecordCrashIsPostedRankedAndShownOnline ()
 	{
 		Post ("pako/post.php", "username=BOB&level=mall_time&time=120");
-		Post ("global/addscore.php", "name=BOB&score=500");
 		PlayerPrefs.SetInt ("Registered", 1);
 		PlayerPrefs.SetString ("Password", "pw");
-		PlayerPrefs.SetFloat ("global_time", 300);
+		PlayerPrefs.SetFloat ("global_time", 95.5f);
 		Engine.AddScene (1, "mall", () => Make ("_code", typeof (HS2)));
 		Engine.LoadScene ("mall");
 		Make ("wall", typeof (BoxCollider));
@@ -67,6 +66,29 @@ public class OnlineScoreTests : OnlineTest
 		Assert.Contains ("BOB 02:00.00\nANNA 01:35.50", Shown ());
 		Assert.Contains ("WORLD RANK 2", Shown ());
 		Assert.Contains ("Rank #2", Shown ());
+	}
+
+	[Fact]
+	public void TheGlobalRankGoesByTheSumOfTheLevelTimes ()
+	{
+		var hs = Get<HS2> (Make ("_code", typeof (HS2)));
+		hs.StartCoroutine (hs.postScore ("ANNA", "pw", "mall_time", 100));
+		hs.StartCoroutine (hs.postScore ("ANNA", "pw", "square_time", 100));
+		hs.StartCoroutine (hs.postScore ("BOB", "pw", "mall_time", 150));
+		Engine.LoadScene ("suburbia");
+		var folder = Get<HSController> (Make ("hs", typeof (HSController)));
+		folder.StartCoroutine (folder.postScore ("BOB", 20));
+		Run (0.1f);
+		var online = Make ("online", typeof (HSCtrlLite));
+		PlayerPrefs.SetFloat ("global_time", 200);
+		var anna = Child<onlineGlobalRank> (online);
+		Run (0.1f);
+		PlayerPrefs.SetString ("RecordName", "BOB");
+		PlayerPrefs.SetFloat ("global_time", 170);
+		var bob = Child<onlineGlobalRank> (online);
+		Run (0.1f);
+		Assert.Equal ("Rank #1", Get<TextMesh> (anna.gameObject).text);
+		Assert.Equal ("Rank #2", Get<TextMesh> (bob.gameObject).text);
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class RegistrationTests : OnlineTest
 
 		int status;
 		server.Answer ("/scoreServer/pako/post.php?username=ANNA&level=mall_time&time=83.46", out status);
-		server.Answer ("/scoreServer/pako/post.php?username=ANNA&level=global_time&time=100.5", out status);
+		server.Answer ("/scoreServer/pako/post.php?username=ANNA&level=square_time&time=17.04", out status);
 		PlayerPrefs.DeleteAll ();
 		Assert.Equal ("welcome back.", Register ("ANNA"));
 		Assert.Equal (83.46f, PlayerPrefs.GetFloat ("mall_time"), 3);

@@ -35,4 +35,22 @@ public class TouchTests : GameTest
 		Touch (sfx.gameObject);
 		Assert.Equal (0.6f, PlayerPrefs.GetFloat ("SFXVolume"), 3);
 	}
+
+	[Fact]
+	public void ATouchOnEmptySpaceClicksAndSteersNothing ()
+	{
+		var cam = Make ("GUI Camera", typeof (Camera), typeof (getButtons));
+		cam.transform.position = new Vector3 (0, 0, -20);
+		Make ("buttonLeft", typeof (BoxCollider), typeof (buttonSwap)).transform.position = new Vector3 (-3, 0, 0);
+		Make ("buttonRight", typeof (BoxCollider), typeof (buttonSwap)).transform.position = new Vector3 (3, 0, 0);
+		PlayerPrefs.SetFloat ("SFXVolume", 0.4f);
+		Button<buttonSFXVolume> (0, 4);
+		Vector3 p = cam.camera.WorldToScreenPoint (new Vector3 (0, -4, 0));
+		Engine.Tap (new Vector2 (p.x, p.y));
+		Run (0.1f);
+		Assert.Equal (0.4f, PlayerPrefs.GetFloat ("SFXVolume"), 3);
+		Engine.Touch (new Vector2 (p.x, p.y));
+		Run (0.1f);
+		Assert.False (getButtons.left || getButtons.right);
+	}
 }

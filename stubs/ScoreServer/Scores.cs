@@ -4,6 +4,9 @@
 // get and post are not checked. A post is kept on its level's board and on its folder's board:
 // HS2 posts to pako/post.php with a level but asks pako/checkrank.php, display.php, dNames.php and
 // dTimes.php without one, so those read the pako board, every user's best over all levels.
+// Nothing posts the global time: the "global" board (register's get of "global_time",
+// onlineGlobalRank's checkrank) is each user's sum of their best times on the five level
+// boards, as sumUpGlobalTime adds them, worked out from what was posted.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -75,8 +78,12 @@ namespace ScoreServerStandIn
             return level.EndsWith("_time", StringComparison.Ordinal) ? level.Substring(0, level.Length - 5) : level;
         }
 
+        static readonly string[] Levels = { "mall", "suburbia", "cemetery", "highway", "square" };
+
         Dictionary<string, long> Board(string level)
         {
+            if (level == "global")
+                return Levels.SelectMany(Board).GroupBy(e => e.Key).ToDictionary(g => g.Key, g => g.Sum(e => e.Value));
             Dictionary<string, long> board;
             if (!best.TryGetValue(level, out board)) best[level] = board = new Dictionary<string, long>();
             return board;

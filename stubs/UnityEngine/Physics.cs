@@ -150,7 +150,7 @@ namespace UnityEngine
 				float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 				for (int i = 0; i < 3; i++) {
 					if (Math.Abs (dir[i]) < 1e-9f) {
-						if (origin[i] < b.min[i] || origin[i] > b.max[i]) { tmin = float.PositiveInfinity; break; }
+						if (origin[i] < b.min[i] || origin[i] > b.max[i]) { tmin = float.PositiveInfinity; tmax = float.NegativeInfinity; break; }
 						continue;
 					}
 					float t1 = (b.min[i] - origin[i]) / dir[i], t2 = (b.max[i] - origin[i]) / dir[i];
