@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>Job 20: destruction.</summary>
 public class DestructionTests : GameTest
 {
-	class wreck : MonoBehaviour { public int holds; void Hold () { holds++; } }
-
 	static GameObject At (string name, float x, params Type[] types)
 	{
 		var go = Make (name, types);
@@ -73,7 +71,7 @@ public class DestructionTests : GameTest
 
 		var lanes = At ("pool", 100, typeof (pooleri)).GetComponent<pooleri> ();
 		lanes.hylkyCount = 8;
-		lanes.hylky = Engine.Prefab (Make ("hylky", typeof (wreck))).transform;
+		lanes.hylky = Engine.Prefab (Make ("hylky", typeof (Rigidbody), typeof (hylky))).transform;
 		lanes.paalupaikka = lanes.transform;
 		var timed = At ("timed", 80, typeof (destroyDelay));
 		Get<destroyDelay> (timed).delay = 1;
@@ -82,10 +80,15 @@ public class DestructionTests : GameTest
 		Make ("burn", typeof (scoreReset)).GetComponent<scoreReset> ().delay = 1;
 		Engine.Frame ();
 		Assert.Equal (new Vector3 (105, 0, -15), lanes.hylyt[5].position);
+		Assert.All (lanes.hylyt, w => Assert.False (w.rigidbody.useGravity));
+		lanes.Uusi (Vector3.zero, Quaternion.identity, Vector3.forward, 100);
+		Assert.True (lanes.hylyt[0].rigidbody.useGravity && lanes.hylyt[0].rigidbody.velocity != Vector3.zero);
+		lanes.laskuri = 0;
 		Engine.PressKey ("n");
 		Engine.Frame ();
-		Assert.Equal (2, lanes.hylyt[0].GetComponent<wreck> ().holds);
-		Assert.Equal (1, lanes.hylyt[1].GetComponent<wreck> ().holds);
+		Assert.False (lanes.hylyt[0].rigidbody.useGravity);
+		Assert.Equal (Vector3.zero, lanes.hylyt[0].rigidbody.velocity);
+		Assert.Equal (1, lanes.laskuri);
 		Run (1.1f);
 		Assert.True (!timed && GameObject.Find ("smoke(Clone)"));
 		Assert.Equal (-1, Score.score);

@@ -112,6 +112,35 @@ public class EnemyAiTests : GameTest
 		Assert.False (car2.rigidbody.isKinematic);
 	}
 
+	// A simple car on the ground at x, its steering wheel and direction marker as a scene holds them, chasing a point ahead.
+	static carAISimple SimpleCar (float x, Vector3 player)
+	{
+		var car = Make ("simple", typeof (BoxCollider), typeof (Rigidbody), typeof (carAISimple));
+		car.transform.position = new Vector3 (x, 0, 0);
+		var s = Get<carAISimple> (car);
+		s.ratti = Child (car, "wheel").gameObject;
+		s.suuntima = Child (s.ratti, "marker").transform;
+		s.suuntima.localPosition = Vector3.forward;
+		s.player = Make ("player").transform;
+		s.player.position = player;
+		return s;
+	}
+
+	[Fact]
+	public void SimpleCarTurnsTowardThePlayersSide ()
+	{
+		PlayerPrefs.SetFloat ("Friction", 1);
+		PlayerPrefs.SetFloat ("Sensitivity", 3);
+		Box ("Ground", 0, 0, "Ground").transform.localScale = new Vector3 (100, 1, 100);
+		GameObject.Find ("Ground").transform.position = Vector3.down;
+		var left = SimpleCar (-20, new Vector3 (-25, 0, 5));
+		var right = SimpleCar (20, new Vector3 (25, 0, 5));
+		Run (0.3f);
+		float l = left.transform.forward.x, r = right.transform.forward.x;
+		Assert.True (l < -0.05f && r > 0.05f, l + " " + r);
+		Assert.Equal (-l, r, 3);
+	}
+
 	[Fact]
 	public void TankFiresOncePerFireRateInReachNavigatorBreaksIntoPiecesSimpleCarWrecks ()
 	{

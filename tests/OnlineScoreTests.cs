@@ -61,7 +61,6 @@ public class OnlineScoreTests : OnlineTest
 		Child<onlineRank> (online);
 		Child<onlineGlobalRank> (online);
 		Assert.StartsWith ("...", Get<TextMesh> (list.gameObject).text);
-		list.SendMessage ("FullScore");
 		Run (0.1f);
 		Assert.Contains ("BOB 02:00.00\nANNA 01:35.50", Shown ());
 		Assert.Contains ("WORLD RANK 2", Shown ());

@@ -49,4 +49,18 @@ public class TimeTextTests : GameTest
 		Assert.Contains ("01:15.46", Shown ());
 		Assert.Equal ("01:15.46", Score.niceTime);
 	}
+
+	[Fact]
+	public void SpriteTimerShowsTheHundredthsDigit ()
+	{
+		var digit = Make ("digit", typeof (SpriteRenderer)).AddComponent<spriteTimer> ();
+		digit.frames = new Sprite[10];
+		for (int i = 0; i < 10; i++) digit.frames[i] = new Sprite ();
+		Score.time = 12.347f;
+		Engine.Frame ();
+		Assert.Same (digit.frames[5], Get<SpriteRenderer> (digit.gameObject).sprite);
+		Score.time = 3.21f;
+		Engine.Frame ();
+		Assert.Same (digit.frames[1], Get<SpriteRenderer> (digit.gameObject).sprite);
+	}
 }

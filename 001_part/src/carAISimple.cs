@@ -64,16 +64,16 @@ public class carAISimple : MonoBehaviour
 
 		Vector3 carToPlayerVector = player.position-transform.position;
 		Vector3 fwdVector = transform.forward;
-		// Vector3.Angle is never negative, so the angle < -8 branch never runs and small angles
-		// fall to the else branch.
+		// The angle takes the player's side: positive on the car's right, negative on its left.
 		float angle = Vector3.Angle(carToPlayerVector, fwdVector);
+		if(Vector3.Dot(transform.right, carToPlayerVector) < 0) angle = -angle;
 
 		if(angle > 8) {
 			steer = Mathf.Lerp(steer, 1, Time.deltaTime * turnSpeed);
 			// Moves friction slowly (0.1 rate) toward a negative value while steering hard.
 			concreteFriction = Mathf.Lerp(concreteFriction, (-steer * steer) * sideFriction, Time.deltaTime * 0.1f);
 
-		} if(angle < -8) {
+		} else if(angle < -8) {
 			steer = Mathf.Lerp(steer, -1, Time.deltaTime * turnSpeed);
 			concreteFriction = Mathf.Lerp(concreteFriction, (steer * steer) * sideFriction, Time.deltaTime * 0.1f);
 		}

@@ -22,6 +22,11 @@ public class onlineScores : MonoBehaviour {
 		
 	}
 	
+	void Start ()
+	{
+		StartCoroutine(FullScore());
+	}
+	
 	public IEnumerator FullScore ()
 	{
 	    

@@ -20,6 +20,7 @@ public class spriteTimer : MonoBehaviour
         // The hundredths digit of Score.time, e.g. 12.347 rounds to 1235, giving index 5.
         index = (int)Mathf.Round(Score.time * 100);
         index %= 10;
+        spriteRenderer.sprite = frames[index];
         print(index);
     }
 }
