@@ -9,8 +9,6 @@ using UnityEngine;
 
 public static class Program
 {
-	static Camera gui;
-
 	public static int Main ()
 	{
 		Engine.EchoLog = Environment.GetEnvironmentVariable ("ENGINE_LOG") != null;
@@ -40,11 +38,19 @@ public static class Program
 		return 0;
 	}
 
+	/// <summary>The enabled camera that has the object on its screen, or null.</summary>
+	static Camera Seeing (GameObject go)
+	{
+		return Engine.Objects.Select (o => o.camera).FirstOrDefault (c => c && c.enabled && c.gameObject.activeInHierarchy && OnScreen (c.WorldToScreenPoint (go.transform.position)));
+	}
+
+	static bool OnScreen (Vector3 p) { return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
+
 	static Vector2 ScreenPoint (string name)
 	{
-		var go = Engine.Objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy);
+		var go = Engine.Objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy && Seeing (o) != null);
 		if (go == null) { Console.WriteLine ("no " + name + " here"); return new Vector2 (-1, -1); }
-		Vector3 p = gui.WorldToScreenPoint (go.transform.position);
+		Vector3 p = Seeing (go).WorldToScreenPoint (go.transform.position);
 		return new Vector2 (p.x, p.y);
 	}
 
@@ -52,7 +58,7 @@ public static class Program
 
 	static void Print ()
 	{
-		Console.WriteLine ("[" + Application.loadedLevelName + "] " + string.Join (" | ", Engine.Shown ().Select (t => t.Replace ("\n", " "))));
+		Console.WriteLine ("[" + Application.loadedLevelName + "] " + string.Join (" | ", Engine.Shown (go => Seeing (go) != null).Select (t => t.Replace ("\n", " "))));
 		foreach (var url in Engine.OpenedUrls.Skip (urlsShown)) Console.WriteLine ("  url: " + url);
 		urlsShown = Engine.OpenedUrls.Count;
 		if (Engine.QuitRequested) Console.WriteLine ("[quit]");
@@ -70,12 +76,11 @@ public static class Program
 
 	static T Add<T> (GameObject go) where T : Component { return go.AddComponent<T> (); }
 
-	/// <summary>The GUI camera far off the level, with getButtons turning touches into Clicks.</summary>
-	static GameObject GuiCamera ()
+	/// <summary>A GUI camera far off the level, with getButtons turning touches into Clicks.</summary>
+	static GameObject GuiCamera (string name = "GUI Camera", float x = 1000)
 	{
-		var cam = Make ("GUI Camera", new Vector3 (1000, 0, -20), typeof (Camera));
+		var cam = Make (name, new Vector3 (x, 0, -20), typeof (Camera));
 		cam.camera.orthographicSize = 10;
-		gui = cam.camera;
 		Add<getButtons> (cam);
 		return cam;
 	}
@@ -86,6 +91,13 @@ public static class Program
 		var go = Make (name, new Vector3 (1000 + x, y, 0), typeof (MeshRenderer), typeof (BoxCollider), typeof (TextMesh));
 		go.GetComponent<TextMesh> ().text = text;
 		go.renderer.material = new Material ();
+		return go;
+	}
+
+	/// <summary>Moves the object from the GUI camera's view to the pause camera's.</summary>
+	static GameObject InPause (GameObject go)
+	{
+		go.transform.position += new Vector3 (1000, 0, 0);
 		return go;
 	}
 
@@ -135,6 +147,7 @@ public static class Program
 		Add<hitime> (Text ("HIGH-SCORE", 0, -4)).level = "mall";
 		Add<showRank> (Text ("RANK", 0, -6));
 		Make ("escape", Vector3.zero, typeof (escape));
+		Make ("ads", Vector3.zero, typeof (AdTimeCheck));
 	}
 
 	static void Rate ()
@@ -148,7 +161,7 @@ public static class Program
 	static void Mall ()
 	{
 		var guiCam = GuiCamera ();
-		var pauseCam = Make ("Pause Camera", new Vector3 (2000, 0, -20), typeof (Camera));
+		var pauseCam = GuiCamera ("Pause Camera", 2000);
 		var core = Make ("core", Vector3.zero, typeof (core));
 		var pause = Add<pause> (core);
 		pause.pauseCam = pauseCam.camera;
@@ -158,12 +171,15 @@ public static class Program
 		Add<timeTextDynamic> (Text ("TIME", 0, 9));
 		Add<timeTextStatic> (Text ("FINAL TIME", 0, 7));
 		Add<restartGUIText> (Text ("RESTART TEXT", 0, 5, "TAP TO RESTART"));
-		Add<gameOverGUI> (Text ("GAME OVER", 0, 3, "GAME OVER"));
+		var gameOver = Text ("GAME OVER", 0, 3, "GAME OVER");
+		Add<gameOverGUI> (gameOver);
+		Add<manualRestart> (gameOver);
 		Text ("buttonLeft", -12, -7);
 		Text ("buttonRight", 12, -7);
 		Add<buttonPause> (Text ("PAUSE", 12, 9, "II")).core = core;
-		Add<buttonResume> (Text ("RESUME", 0, -2, "RESUME")).core = core;
-		var toTitle = Add<spriteButtonGoTo> (Make ("TITLE", new Vector3 (1000, -4, 0), typeof (SpriteRenderer), typeof (BoxCollider)));
+		Add<buttonResume> (InPause (Text ("RESUME", 0, -2, "RESUME"))).core = core;
+		var toTitle = Add<spriteButtonGoTo> (Make ("TITLE", new Vector3 (2000, -4, 0), typeof (SpriteRenderer), typeof (BoxCollider), typeof (TextMesh)));
+		toTitle.GetComponent<TextMesh> ().text = "TITLE";
 		toTitle.whereTo = "title";
 		toTitle.frames = new Sprite[0];
 
@@ -192,7 +208,6 @@ public static class Program
 		spawner.delay = 4;
 
 		Add<newsText> (Text ("NEWS", 0, -9));
-		Make ("ads", Vector3.zero, typeof (AdTimeCheck));
 		Make ("store", Vector3.zero, typeof (soomlaInit));
 	}
 }

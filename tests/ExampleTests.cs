@@ -6,17 +6,23 @@ using Xunit;
 public class ExampleTests : GameTest
 {
 	[Fact]
-	public void AfterACrashTheTitleShowsTheNewRecord ()
+	public void ACrashRestartsOnATouchPauseShowsTheMenuAndTheTitleShowsTheRecord ()
 	{
 		var output = new StringWriter ();
 		TextReader stdin = Console.In;
 		TextWriter stdout = Console.Out;
-		Console.SetIn (new StringReader ("wait 2\ntouch NEW GAME\nwait 4\nwait 1\nkey escape\ntouch TITLE\nwait 1\nquit\n"));
+		Console.SetIn (new StringReader ("wait 2\ntouch NEW GAME\nwait 4\ntouch GAME OVER\nwait 0.2\nkey escape\ntouch RESUME\nkey escape\ntouch TITLE\nwait 1\nquit\n"));
 		Console.SetOut (output);
 		try { Program.Main (); } finally { Console.SetIn (stdin); Console.SetOut (stdout); }
 		string[] lines = output.ToString ().Split ('\n', StringSplitOptions.RemoveEmptyEntries);
 		Assert.StartsWith ("[title] NEW GAME", lines[1]);
-		Assert.Contains (lines, l => l.StartsWith ("[mall]") && l.Contains ("GAME OVER"));
+		Assert.Matches (@"^\[mall\] .*TAP TO RESTART \| GAME OVER", lines[3]);
+		Assert.Contains ("RESTARTING...", lines[4]);
+		Assert.StartsWith ("[mall] 00:00.", lines[5]);
+		Assert.DoesNotContain ("GAME OVER", lines[5]);
+		Assert.Equal ("[mall] RESUME | TITLE", lines[6]);
+		Assert.Matches (@"^\[mall\] 00:00\.\d \| II \|", lines[7]);
+		Assert.Equal ("[mall] RESUME | TITLE", lines[8]);
 		Assert.StartsWith ("[title]", lines[^1]);
 		Assert.Matches (@"HIGH-SCORE 00:0\d\.\d\d", lines[^1]);
 		Assert.DoesNotContain ("HIGH-SCORE 00:00.00", lines[^1]);

@@ -376,12 +376,13 @@ namespace UnityEngine
 
 		// ---- what is shown ----
 
-		/// <summary>The visible texts: TextMesh and GUIText on active objects, then the last frame's GUI labels.</summary>
-		public static List<string> Shown ()
+		/// <summary>The visible texts: TextMesh and GUIText on active objects (those that seen passes, when
+		/// given), then the last frame's GUI labels.</summary>
+		public static List<string> Shown (Func<GameObject, bool> seen = null)
 		{
 			var list = new List<string> ();
 			foreach (var go in Live ()) {
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || (seen != null && !seen (go))) continue;
 				var r = go.renderer;
 				var tm = go.GetComponent<TextMesh> ();
 				if (tm != null && (r == null || r.enabled) && !string.IsNullOrEmpty (tm.text)) list.Add (tm.text);
