@@ -112,8 +112,8 @@ public class EnemyAiTests : GameTest
 		Assert.False (car2.rigidbody.isKinematic);
 	}
 
-	// A simple car on the ground at x, its steering wheel and direction marker as a scene holds them, chasing a point ahead.
-	static carAISimple SimpleCar (float x, Vector3 player)
+	// A simple car at x, its steering wheel and direction marker as a scene holds them, chasing the player.
+	static carAISimple SimpleCar (float x, Transform player)
 	{
 		var car = Make ("simple", typeof (BoxCollider), typeof (Rigidbody), typeof (carAISimple));
 		car.transform.position = new Vector3 (x, 0, 0);
@@ -121,8 +121,7 @@ public class EnemyAiTests : GameTest
 		s.ratti = Child (car, "wheel").gameObject;
 		s.suuntima = Child (s.ratti, "marker").transform;
 		s.suuntima.localPosition = Vector3.forward;
-		s.player = Make ("player").transform;
-		s.player.position = player;
+		s.player = player;
 		return s;
 	}
 
@@ -131,10 +130,11 @@ public class EnemyAiTests : GameTest
 	{
 		PlayerPrefs.SetFloat ("Friction", 1);
 		PlayerPrefs.SetFloat ("Sensitivity", 3);
-		Box ("Ground", 0, 0, "Ground").transform.localScale = new Vector3 (100, 1, 100);
-		GameObject.Find ("Ground").transform.position = Vector3.down;
-		var left = SimpleCar (-20, new Vector3 (-25, 0, 5));
-		var right = SimpleCar (20, new Vector3 (25, 0, 5));
+		var ground = Box ("Ground", 0, 0, "Ground");
+		ground.transform.position += Vector3.down;
+		ground.transform.localScale = new Vector3 (100, 1, 100);
+		var left = SimpleCar (-20, Box ("left", -25, 5).transform);
+		var right = SimpleCar (20, Box ("right", 25, 5).transform);
 		Run (0.3f);
 		float l = left.transform.forward.x, r = right.transform.forward.x;
 		Assert.True (l < -0.05f && r > 0.05f, l + " " + r);
@@ -149,13 +149,8 @@ public class EnemyAiTests : GameTest
 		var ground = Box ("Ground", 40, 0, "Ground");
 		ground.transform.position += Vector3.down;
 		ground.transform.localScale = new Vector3 (4, 1, 40);
-		var simple = Make ("simple", typeof (BoxCollider), typeof (Rigidbody), typeof (carAISimple));
-		simple.transform.position = new Vector3 (40, 0, 0);
-		var s = Get<carAISimple> (simple);
-		s.ratti = Child (simple, "wheel").gameObject;
-		s.suuntima = Child (s.ratti, "marker").transform;
-		s.suuntima.localPosition = Vector3.forward;
-		s.player = Box ("wall", 40, 10, "Untagged").transform;
+		var s = SimpleCar (40, Box ("wall", 40, 10, "Untagged").transform);
+		var simple = s.gameObject;
 		s.exploPrefab = Prefab ("explo");
 		var player = Box ("Player", 0, 5);
 		var tank = Car ("tank", 0, typeof (tankAInavmesh));

@@ -49,28 +49,16 @@ public static class EasySocial
 	public static bool CanPostToSinaWeibo() { return true; }
 	public static bool CanPostToTencentWeibo() { return true; }
 
-	public static void PostToFacebook(string text, string imagePath, string url)
-	{
-		Posts.Add(new Post(Network.Facebook, text, imagePath, url));
-		if (facebookPostEvent != null) facebookPostEvent(SocialResult.Success);
-	}
+	public static void PostToFacebook(string text, string imagePath, string url) { Record(Network.Facebook, text, imagePath, url, facebookPostEvent); }
+	public static void PostToTwitter(string text, string imagePath, string url) { Record(Network.Twitter, text, imagePath, url, twitterPostEvent); }
+	public static void PostToSinaWeibo(string text, string imagePath, string url) { Record(Network.SinaWeibo, text, imagePath, url, sinaWeiboPostEvent); }
+	public static void PostToTencentWeibo(string text, string imagePath, string url) { Record(Network.TencentWeibo, text, imagePath, url, tencentWeiboPostEvent); }
 
-	public static void PostToTwitter(string text, string imagePath, string url)
+	// Keeps the post and tells the network's listeners it went through.
+	static void Record(Network network, string text, string imagePath, string url, Action<SocialResult> done)
 	{
-		Posts.Add(new Post(Network.Twitter, text, imagePath, url));
-		if (twitterPostEvent != null) twitterPostEvent(SocialResult.Success);
-	}
-
-	public static void PostToSinaWeibo(string text, string imagePath, string url)
-	{
-		Posts.Add(new Post(Network.SinaWeibo, text, imagePath, url));
-		if (sinaWeiboPostEvent != null) sinaWeiboPostEvent(SocialResult.Success);
-	}
-
-	public static void PostToTencentWeibo(string text, string imagePath, string url)
-	{
-		Posts.Add(new Post(Network.TencentWeibo, text, imagePath, url));
-		if (tencentWeiboPostEvent != null) tencentWeiboPostEvent(SocialResult.Success);
+		Posts.Add(new Post(network, text, imagePath, url));
+		if (done != null) done(SocialResult.Success);
 	}
 
 	// Where Application.CaptureScreenshot(fileName) puts its file: the app's persistent data folder.
