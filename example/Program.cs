@@ -28,8 +28,8 @@ public static class Program
 			case "quit": return 0;
 			case "wait": Engine.Run (float.Parse (arg, System.Globalization.CultureInfo.InvariantCulture)); break;
 			case "key": Engine.PressKey (arg); Engine.Frame (); break;
-			case "touch": Engine.Tap (ScreenPoint (arg)); Engine.Frame (); break;
-			case "hold": Engine.Touch (arg == "none" ? (Vector2?)null : ScreenPoint (arg == "left" ? "buttonLeft" : "buttonRight")); Engine.Frame (); break;
+			case "touch": Vector2? at = ScreenPoint (arg); if (at.HasValue) Engine.Tap (at.Value); Engine.Frame (); Engine.Frame (); break;
+			case "hold": Engine.Touch (arg == "none" ? null : ScreenPoint (arg == "left" ? "buttonLeft" : "buttonRight")); Engine.Frame (); break;
 			case "show": break;
 			default: Console.WriteLine ("commands: wait SECONDS, touch NAME, hold left|right|none, key NAME, show, quit"); continue;
 			}
@@ -46,10 +46,11 @@ public static class Program
 
 	static bool OnScreen (Vector3 p) { return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 
-	static Vector2 ScreenPoint (string name)
+	/// <summary>Where the object named so is on screen, or null (and "no NAME here") if no camera sees it.</summary>
+	static Vector2? ScreenPoint (string name)
 	{
 		var go = Engine.Objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy && Seeing (o) != null);
-		if (go == null) { Console.WriteLine ("no " + name + " here"); return new Vector2 (-1, -1); }
+		if (go == null) { Console.WriteLine ("no " + name + " here"); return null; }
 		Vector3 p = Seeing (go).WorldToScreenPoint (go.transform.position);
 		return new Vector2 (p.x, p.y);
 	}
