@@ -86,6 +86,15 @@ public class CrashTests : GameTest
 	}
 
 	[Fact]
+	public void FallingOffTheLevelCrashes ()
+	{
+		Level<carCtrl3> ();
+		GameObject.Find ("Player").transform.position = new Vector3 (0, -6, 0);
+		Run (0.1f);
+		Assert.True (Score.gameOver);
+	}
+
+	[Fact]
 	public void ASlowerRunKeepsTheRecordAndTheRestartButtonReloads ()
 	{
 		PlayerPrefs.SetFloat ("mall_time", 30);

@@ -46,8 +46,11 @@ public class DrivingTests : GameTest
 		Assert.True (car.eulerAngles.y > 10 && car.eulerAngles.y < 180 && car.position.x > 0 && ctrl.friction < 0.999f);
 		Assert.True (debug.eulerAngles.y > 10 && debug.eulerAngles.y < 180 && debug.position.z > 0.5f);
 		Assert.InRange (body.localEulerAngles.z, 5, 30);
-		Assert.Equal (15f, wheels.wheelFL.steerAngle);
+		Assert.Equal (10f, wheels.wheelFL.steerAngle);
 		Assert.Equal (50f, wheels.wheelBR.motorTorque);
+		wheels.rigidbody.velocity = new Vector3 (0, 0, 50);
+		Engine.Frame ();
+		Assert.Equal (1f, wheels.wheelFR.steerAngle);
 
 		getButtons.right = false;
 		Engine.SetAxis ("Horizontal", 0);

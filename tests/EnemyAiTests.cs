@@ -112,6 +112,28 @@ public class EnemyAiTests : GameTest
 		Assert.False (car2.rigidbody.isKinematic);
 	}
 
+	[Fact]
+	public void ValdazaCarsAimAtThePlayerInBulletTimeAndPlanFromWhereTheyDrive ()
+	{
+		var player = Box ("Player", 20, 0);
+		var car = Car ("valdaza", 0, typeof (carAiByValdaza));
+		var ai = Get<carAiByValdaza> (car);
+		ai.skidRight = ai.skidLeft = Child (car, "skid");
+		Score.BulletTime (1);
+		Run (0.1f);
+		Assert.True (ai.goRight);
+		UnityEngine.Object.Destroy (car);
+		Score.ReturnNormal ();
+		// Off to the side, the agent's own point would reach the player long before the car.
+		player.transform.position = new Vector3 (0, 0, 10);
+		var car2 = Car ("valdaza2", -10, typeof (carAi2ByValdaza));
+		var ai2 = Get<carAi2ByValdaza> (car2);
+		ai2.skidRight = ai2.skidLeft = Child (car2, "skid");
+		ai2.navMeshComponent = Get<NavMeshAgent> (car2);
+		Run (8);
+		Assert.True (Score.score > 0);
+	}
+
 	// A simple car at x, its steering wheel and direction marker as a scene holds them, chasing the player.
 	static carAISimple SimpleCar (float x, Transform player)
 	{
@@ -160,6 +182,7 @@ public class EnemyAiTests : GameTest
 		var nav = Car ("navigator", -20, typeof (navigatorAI));
 		Get<navigatorAI> (nav).exploPrefab = Prefab ("explo");
 		Child (nav, "door").transform.localPosition = Vector3.forward;
+		Child (nav, "hood").transform.localPosition = Vector3.back;
 		var still = Make ("still", typeof (NavMeshAgent), typeof (destination), typeof (disableNavmesh));
 		Func<int> shells = () => Engine.Objects.Count (o => o.name == "shell(Clone)");
 		Run (1);
@@ -175,9 +198,9 @@ public class EnemyAiTests : GameTest
 		Assert.InRange (tank.transform.position.z, 5, 15);
 		Assert.True (RunUntil (() => Score.score == 1));
 		Assert.Equal (1, Enemy.count);
-		Assert.Null (GameObject.Find ("door").transform.parent);
+		Assert.Null (GameObject.Find ("door").transform.parent ?? GameObject.Find ("hood").transform.parent);
 		Run (6.1f);
-		Assert.Null (GameObject.Find ("door") ?? GameObject.Find ("navigator"));
+		Assert.Null (GameObject.Find ("door") ?? GameObject.Find ("hood") ?? GameObject.Find ("navigator"));
 		Assert.Null (simple.rigidbody);
 		Assert.Null (GameObject.Find ("wheel"));
 	}

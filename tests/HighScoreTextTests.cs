@@ -60,4 +60,22 @@ public class HighScoreTextTests : GameTest
 		Run (10);
 		Assert.Equal ("MUSCLE CAR FLEES POLICE AT SUBURBAN NEIGHBORHOODS!", news.text);
 	}
+
+	[Fact]
+	public void WithThePlayersNameTheTickerKeepsTheirHeadline ()
+	{
+		Engine.LoadScene ("mall");
+		PlayerPrefs.SetString ("RecordName", "ANNA");
+		var own = Make ("own", typeof (TextMesh), typeof (newsText)).GetComponent<newsText> ();
+		own.usePlayerName = true;
+		var filled = Make ("filled", typeof (TextMesh), typeof (newsText)).GetComponent<newsText> ();
+		filled.usePlayerName = true;
+		filled.news = new[] { "OLD NEWS", "", "MORE NEWS" };
+		Engine.Frame ();
+		Assert.Equal ("ANNA CAUSES HAVOC AT NEARBY MALL!", own.teksti.text);
+		Assert.Equal ("ANNA CAUSES HAVOC AT NEARBY MALL!", filled.teksti.text);
+		Run (20.1f);
+		Assert.Equal ("MORE NEWS", filled.teksti.text);
+		Assert.Empty (Engine.Exceptions);
+	}
 }

@@ -88,6 +88,10 @@ public class OnlineScoreTests : OnlineTest
 		Run (0.1f);
 		Assert.Equal ("Rank #1", Get<TextMesh> (anna.gameObject).text);
 		Assert.Equal ("Rank #2", Get<TextMesh> (bob.gameObject).text);
+		// The rank is fetched again every updateFrequency seconds.
+		PlayerPrefs.SetFloat ("global_time", 250);
+		Run (2.1f);
+		Assert.Equal ("Rank #1", Get<TextMesh> (bob.gameObject).text);
 	}
 
 	[Fact]

@@ -57,4 +57,23 @@ public class PowerUpTests : GameTest
 		Assert.False (Score.poisoned);
 		Assert.Equal (Color.red, body.renderer.material.color);
 	}
+
+	[Fact]
+	public void ASecondItemPickedDuringTheFirstLastsItsWholeDuration ()
+	{
+		var player = Make ("Player", typeof (Rigidbody), typeof (BoxCollider));
+		player.tag = "Player";
+		foreach (var (pick, on) in new (System.Action, System.Func<bool>)[] {
+			(() => Pick<itemGodmode> (player), () => Score.godmode),
+			(() => Pick<itemPoison> (player), () => Score.poisoned),
+			(() => Pick<itemBulletTime> (player), () => Score.bullettime) }) {
+			pick ();
+			Run (0.5f);
+			pick ();
+			Run (0.6f);
+			Assert.True (on ());
+			Run (0.5f);
+			Assert.False (on ());
+		}
+	}
 }

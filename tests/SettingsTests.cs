@@ -44,6 +44,11 @@ public class SettingsTests : GameTest
 		Assert.True (box.audio.isPlaying);
 		Assert.Null (Get<jukebox> (box));
 		Assert.InRange (sfx.audio.pitch, 0.6f, 1.2f);
+		// On a first launch, with no saved volume, the sound is on.
+		PlayerPrefs.DeleteKey ("SFXVolume");
+		Make ("listener", typeof (volume));
+		Engine.Frame ();
+		Assert.Equal (1f, AudioListener.volume);
 	}
 
 	[Fact]

@@ -25,6 +25,11 @@ public class StoreTests : GameTest
 		Assert.False (Mainos.bannerView.Visible);
 		Score.GameOver ();
 		Assert.True (Mainos.bannerView.Visible);
+		// A destroyed banner is made anew.
+		Mainos.TuhoaBanneri ();
+		Mainos.LuoBanneri ();
+		Mainos.NaytaBanneri ();
+		Assert.True (Mainos.bannerView.Visible);
 	}
 
 	[Fact]

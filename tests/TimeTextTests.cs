@@ -5,12 +5,15 @@ using Xunit;
 public class TimeTextTests : GameTest
 {
 	[Fact]
-	public void TimerCountsRealTimeAlsoInBulletTime ()
+	public void TimerCountsRealTimeAlsoInBulletTimeAndStopsWhileTimeStands ()
 	{
 		Score.time = 5;
 		Make ("timer", typeof (timer));
 		Run (1);
 		Time.timeScale = 0.1f;
+		Run (1);
+		Assert.Equal (2f, Score.time, 2);
+		Time.timeScale = 0;
 		Run (1);
 		Assert.Equal (2f, Score.time, 2);
 	}

@@ -198,6 +198,8 @@ public class carAi2ByValdaza : MonoBehaviour
 				}
 			}
 			transform.Translate(curVel * speed * Time.deltaTime, Space.World);
+			// The agent plans its way from where the car is, not from its own simulated point.
+			navMeshComponent.nextPosition = transform.position;
 			if (useWaypoints)
 			{
 				Way();

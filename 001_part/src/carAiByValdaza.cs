@@ -175,11 +175,11 @@ public class carAiByValdaza : MonoBehaviour
         Vector3 vector = this.player.position - this.transform.position;
         float num = Vector3.Angle(vector, this.transform.forward);
         Debug.DrawRay(this.transform.position, vector * (float) 10, Color.green);
-        // Turns at most 1 radian per second toward the target, so num3 is the angle this frame's
-        // step would cover, not the full bearing.
+        // vector2 is this frame's step toward the target, at most 1 radian per second; it gives
+        // the side, and num3 is the full bearing, so the aim does not hang on the frame rate.
         float num2 = 1 * Time.deltaTime;
         Vector3 vector2 = Vector3.RotateTowards(this.transform.forward, vector, num2, 0);
-        float num3 = Vector3.Angle(vector2, this.transform.forward);
+        float num3 = num;
         // The cross product's y sign gives the side of the target; num3 becomes signed, positive
         // meaning steer left.
         if (!(Vector3.Cross(vector2, this.transform.forward).y >= 0))

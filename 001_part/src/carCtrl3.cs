@@ -215,10 +215,9 @@ public class carCtrl3 : MonoBehaviour {
 		// squared.
 		transform.Translate (curVel * speed * Time.deltaTime, Space.World);
 		
-		// Falling below y = -5 counts as a crash, but Bump returns at once unless bump is already
-		// set.
+		// Falling below y = -5 counts as a crash: Blocker sets bump, and the next frame crashes.
 		if (transform.position.y < -5)
-			Bump ();
+			Blocker ();
 	}
 	
 	

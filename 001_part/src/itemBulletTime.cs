@@ -10,6 +10,8 @@ public class itemBulletTime : MonoBehaviour
 	public int particleRot = 90;
 	public float duration;
 	private bool picked=false;
+	// The item of this kind picked last; its effect is the one that runs.
+	private static itemBulletTime latest;
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
@@ -30,12 +32,13 @@ public class itemBulletTime : MonoBehaviour
 		Score.ReturnNormal();
 		Score.BulletTime(duration);
 		picked = true;
+		latest = this;
 		if (exploPrefab) Instantiate(exploPrefab, new Vector3(transform.position.x, particleHeight, transform.position.z), Quaternion.Euler(particleRot,0,0));
 		
 		// Scaled by timeScale because WaitForSeconds runs on scaled time.
 		yield return new WaitForSeconds(duration * Time.timeScale);
-		// Ends the effect only if it is still active at that point.
-		if (Score.bullettime) Drop();
+		// Ends the effect only if it is still active and no later item of this kind took it over.
+		if (Score.bullettime && latest == this) Drop();
 	}
 
 	public virtual void Drop()

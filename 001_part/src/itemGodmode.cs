@@ -10,6 +10,8 @@ public class itemGodmode : MonoBehaviour
 	public int particleRot = 90;
 	public float duration;
 	private bool picked=false;
+	// The item of this kind picked last; its effect is the one that runs.
+	private static itemGodmode latest;
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
@@ -28,12 +30,13 @@ public class itemGodmode : MonoBehaviour
 		Score.ReturnNormal();
 		Score.Godmode(duration);
 		picked = true;
+		latest = this;
 		if (exploPrefab) Instantiate(exploPrefab, new Vector3(transform.position.x, particleHeight, transform.position.z), Quaternion.Euler(particleRot,0,0));
 		
 		// Duration is multiplied by timeScale because WaitForSeconds counts scaled time.
 		yield return new WaitForSeconds(duration * Time.timeScale);
-		// Skipped if the effect was already cleared, for example by another pickup.
-		if (Score.godmode) Drop();
+		// Ends the effect only if it is still active and no later item of this kind took it over.
+		if (Score.godmode && latest == this) Drop();
 	}
 
 	public virtual void Drop()

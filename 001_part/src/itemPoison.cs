@@ -10,6 +10,8 @@ public class itemPoison : MonoBehaviour
 	public int particleRot = 90;
 	public float duration;
 	private bool picked=false;
+	// The item of this kind picked last; its effect is the one that runs.
+	private static itemPoison latest;
 	private GameObject player;
 
 	public virtual void OnCollisionEnter(Collision collision)
@@ -34,12 +36,13 @@ public class itemPoison : MonoBehaviour
 		Score.ReturnNormal();
 		Score.Poison(duration);
 		picked = true;
+		latest = this;
 		if (exploPrefab) Instantiate(exploPrefab, new Vector3(transform.position.x, particleHeight, transform.position.z), Quaternion.Euler(particleRot,0,0));
 		
 		// Wait length is scaled by timeScale to match WaitForSeconds' scaled timing.
 		yield return new WaitForSeconds(duration * Time.timeScale);
-		// Clears only if poison is still active when the wait ends.
-		if (Score.poisoned) Drop();
+		// Ends the effect only if it is still active and no later item of this kind took it over.
+		if (Score.poisoned && latest == this) Drop();
 	}
 
 	public virtual void Drop()

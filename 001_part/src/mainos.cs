@@ -41,9 +41,9 @@ public static class Mainos
 	public static void TuhoaBanneri()
 	{
 		if (PlayerPrefs.GetInt("PakoPremium") == 1) return;
-		// bannerView keeps its reference after Destroy, so LuoBanneri will not create a new
-		// banner.
+		// The reference is dropped after Destroy, so LuoBanneri creates a new banner.
 		if (bannerView != null) bannerView.Destroy();
+		bannerView = null;
 	}
 
 	public static void LuoInterstitiaali()
@@ -70,5 +70,6 @@ public static class Mainos
 	{
 		if (PlayerPrefs.GetInt("PakoPremium") == 1) return;
 		if (interstitial != null) interstitial.Destroy();
+		interstitial = null;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
@@ -110,7 +111,7 @@ public class navigatorAI : UnityEngine.MonoBehaviour
         UnityEngine.Object.Instantiate(exploPrefab, transform.position, UnityEngine.Quaternion.Euler(-90, 0, 0));
         // Detaching each child leaves them all as separate physics bodies that fly off and are
         // destroyed after 2 s.
-        foreach (UnityEngine.Transform child in transform)
+        foreach (UnityEngine.Transform child in transform.Cast<UnityEngine.Transform>().ToArray())
         {
             child.parent = null;
             child.gameObject.AddComponent(typeof(UnityEngine.Rigidbody));

@@ -45,8 +45,8 @@ public class newsText : UnityEngine.MonoBehaviour
         // at start.
         namecache = UnityEngine.PlayerPrefs.GetString("RecordName");
         WriteNews();
-        // With usePlayerName set, news is never assigned, so the indexing below depends on an
-        // array filled in from the inspector.
+        // With usePlayerName set, news is never assigned: the player's headline stays, and only
+        // an array filled in from the inspector cycles after it.
         if (usePlayerName)
         {
             if (UnityEngine.Application.loadedLevelName == "mall")
@@ -90,9 +90,9 @@ public class newsText : UnityEngine.MonoBehaviour
         linenumber = 0;
         // Lines 1 and 3 were built with the score at start time; Update keeps those two live
         // instead.
-        teksti.text = ((string[])news)[linenumber];
+        if (!usePlayerName) teksti.text = ((string[])news)[linenumber];
         // First change comes after delay seconds and repeats every delay seconds, 10 by default.
-        InvokeRepeating("NextLine", delay, delay);
+        if (news != null) InvokeRepeating("NextLine", delay, delay);
     }
 
     public virtual void Update()

@@ -44,9 +44,14 @@ public class onlineGlobalRank : UnityEngine.MonoBehaviour
         // The rank key is the level name plus "_time", e.g. "global_time".
         levelcode = RuntimeServices.op_Addition(levelname, "_time");
         StartCoroutine(GetRank());
-        // InvokeRepeating on a method that returns IEnumerator only creates the enumerator, so the
-        // repeats do not run the body; the StartCoroutine call above does the real fetch.
-        InvokeRepeating("GetRank", 2, updateFrequency);
+        // InvokeRepeating on a method that returns IEnumerator would only create the enumerator,
+        // so the repeats go through UpdateRank, which starts GetRank as a coroutine.
+        InvokeRepeating("UpdateRank", 2, updateFrequency);
+    }
+
+    public virtual void UpdateRank()
+    {
+        StartCoroutine(GetRank());
     }
 
     public virtual IEnumerator GetRank()

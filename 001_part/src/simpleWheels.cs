@@ -30,8 +30,8 @@ public class simpleWheels : MonoBehaviour
         float magnitudePerHighestSpeed = this.rigidbody.velocity.magnitude / highestSpeed;
         float currentAngle = Mathf.Lerp(lowSpeedSteerAngle, highSpeedSteerAngle, magnitudePerHighestSpeed);
         // The input axis in -1..1 times turnSpeed gives the steer angle, e.g. 0.5 * 15 = 7.5
-        // degrees.
-        currentAngle = Input.GetAxis("Horizontal");
+        // degrees, held within the speed's limit.
+        currentAngle = Mathf.Clamp(Input.GetAxis("Horizontal"), -currentAngle / turnSpeed, currentAngle / turnSpeed);
         wheelFL.steerAngle = turnSpeed * currentAngle;
         wheelFR.steerAngle = turnSpeed * currentAngle;
     }

@@ -4,8 +4,8 @@ using UnityEngine;
 public class volume : MonoBehaviour {
 
 	public virtual void Start () {
-		// Without a saved value this returns 0, which mutes all audio.
-		AudioListener.volume = PlayerPrefs.GetFloat("SFXVolume");
+		// Without a saved value the volume is full, as the splash screen first saves it.
+		AudioListener.volume = PlayerPrefs.GetFloat("SFXVolume", 1);
 	}
 	
 	public virtual void Update () {

@@ -240,7 +240,7 @@ namespace UnityEngine
 		public float speed = 3.5f, acceleration = 8, angularSpeed = 120, stoppingDistance;
 		public bool updatePosition = true, updateRotation = true;
 		public int avoidancePriority = 50;
-		Vector3? target;
+		Vector3? target, simulated;
 		public Vector3 velocity { get; private set; }
 		public Vector3 desiredVelocity { get; private set; }
 
@@ -251,10 +251,12 @@ namespace UnityEngine
 		}
 		public bool SetDestination (Vector3 target) { destination = target; return true; }
 		public bool hasPath { get { return target.HasValue; } }
+		/// <summary>The agent's own position: while updatePosition is off it moves on without the transform.</summary>
+		public Vector3 nextPosition { get { return simulated ?? transform.position; } set { simulated = value; } }
 		public void ResetPath () { target = null; velocity = desiredVelocity = Vector3.zero; }
 
 		/// <summary>The way left along the ground, 0 without a path.</summary>
-		public float remainingDistance { get { return target.HasValue ? Flat (target.Value - transform.position).magnitude : 0; } }
+		public float remainingDistance { get { return target.HasValue ? Flat (target.Value - nextPosition).magnitude : 0; } }
 
 		static Vector3 Flat (Vector3 v) { return new Vector3 (v.x, 0, v.z); }
 
@@ -269,13 +271,14 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			if (!target.HasValue) { velocity = desiredVelocity = Vector3.zero; return; }
-			Vector3 way = Flat (target.Value - transform.position);
+			if (updatePosition) simulated = null;
+			Vector3 from = nextPosition, way = Flat (target.Value - from);
 			float dist = way.magnitude;
 			Vector3 dir = dist > 1e-5f ? way / dist : Vector3.zero;
 			desiredVelocity = dist > stoppingDistance ? dir * speed : Vector3.zero;
 			float step = Math.Min (speed * dt, Math.Max (0, dist - stoppingDistance));
 			velocity = dt > 0 ? dir * step / dt : Vector3.zero;
-			if (updatePosition) transform.position += dir * step;
+			if (updatePosition) transform.position += dir * step; else simulated = from + dir * step;
 			if (updateRotation && dir != Vector3.zero && step > 0) transform.rotation = Quaternion.RotateTowards (transform.rotation, Quaternion.LookRotation (dir), angularSpeed * dt);
 		}
 	}

@@ -91,7 +91,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		public IEnumerator GetEnumerator () { return children.ToArray ().GetEnumerator (); }
+		/// <summary>The children by index, as Unity walks them: one detached on the way moves the next into its place.</summary>
+		public IEnumerator GetEnumerator () { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
 		internal IEnumerable<Transform> Descendants ()
 		{
