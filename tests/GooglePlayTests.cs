@@ -21,10 +21,12 @@ public class GooglePlayTests : GameTest
 		Assert.Equal (Social.localUser.userName, PlayerPrefs.GetString ("RecordName"));
 		Assert.Equal (80.75f, PlayerPrefs.GetFloat ("global_time"));
 		string me = Social.localUser.id;
-		Assert.Equal ("LEADERBOARD_ID_MALL:\nauth ok\nBOB - 99000\n" + me + " - 10500\n", GooglePlaySingleton.Instance.LoadScores2 ("LEADERBOARD_ID_MALL"));
+		string mall = "LEADERBOARD_ID_MALL:\nauth ok\nBOB - 99000\n" + me + " - 10500\n";
+		Assert.Equal (mall, GooglePlaySingleton.Instance.LoadScores2 ("LEADERBOARD_ID_MALL"));
+		Assert.Equal (mall, GooglePlaySingleton.scoret);
 		Assert.Contains (me + " - 80750", GooglePlaySingleton.Instance.LoadScores2 ("LEADERBOARD_ID_GLOBAL"));
 		Assert.Equal ("#1 #2 #1 #1 #1 #1", string.Join (" ", Levels.Select (l => PlayerPrefs.GetString (l + "_rank"))));
-		Assert.True (PlayerPrefs.GetFloat ("mall_gc_time") > 0);
+		Assert.Equal (10.5f, PlayerPrefs.GetFloat ("mall_gc_time"));
 
 		var button = Button<viewLeaderboard> ();
 		Touch (button.gameObject);
@@ -55,6 +57,16 @@ public class GooglePlayTests : GameTest
 		Social.LoadAchievements (list => done = list);
 		Assert.Equal (new[] { "ACHIEVEMENT_ID_02", "ACHIEVEMENT_ID_08", "ACHIEVEMENT_ID_KILLS_100", "YOUR_ACHIEVEMENT_ID_2", "YOUR_ACHIEVEMENT_ID_4" },
 			done.Where (a => a.completed).Select (a => a.id).OrderBy (id => id, System.StringComparer.Ordinal));
+	}
+
+	[Fact]
+	public void AUserSignedInBeforeTheStartKeepsTheirName ()
+	{
+		Social.localUser.Authenticate (null);
+		Assert.NotNull (GooglePlaySingleton.Instance);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Registered"));
+		Assert.NotEmpty (PlayerPrefs.GetString ("RecordName"));
+		Assert.Equal (Social.localUser.userName, PlayerPrefs.GetString ("RecordName"));
 	}
 
 	[Fact]

@@ -164,7 +164,7 @@ public class GooglePlaySingleton
 
      public void PlayerName()
     {
-        var local = new GooglePlayGames.PlayGamesLocalUser(null);
+        var local = new GooglePlayGames.PlayGamesLocalUser(PlayGamesPlatform.Instance);
         // Concatenating with string.Empty turns a null userName into "", so RecordName is never
         // set to null.
         string name = string.Empty + local.userName;
@@ -197,6 +197,8 @@ public class GooglePlaySingleton
                     myScores += "scores fail";
 
                 }
+                // The list arrives after LoadScores2 has returned, so it is kept in scoret.
+                scoret = myScores;
 
             });
         }
@@ -352,9 +354,9 @@ public class GooglePlaySingleton
                 {
                     myRank2 = "#" + leaderboardi.localUserScore.rank;
                 }
-                // Converting to float before dividing keeps the fraction, e.g. a value of 12345 is
-                // stored as 123.45.
-                float gctime = ((float)0 + leaderboardi.localUserScore.value) / 100;
+                // ReportScore posts milliseconds; converting to float before dividing keeps the
+                // fraction, e.g. a value of 12345 is stored as 12.345 seconds.
+                float gctime = ((float)0 + leaderboardi.localUserScore.value) / 1000;
                 PlayerPrefs.SetFloat(levelgcid, gctime);
                 PlayerPrefs.SetString(rank, myRank2);
                 // Save writes the values out right away instead of waiting for the app to quit.

@@ -29,7 +29,7 @@ namespace GooglePlayGames
 		public string userName
 		{
 			get {
-				ILocalUser user = (platform ?? Social.Active).localUser;
+				ILocalUser user = platform.localUser;
 				return user.authenticated ? user.userName : null;
 			}
 		}
