@@ -9,6 +9,7 @@ private string secretKey = "SECRET_KEY_PLACEHOLDER";
 public string nameUrl = "http://games.example/demoday/checkname.php?";
 public string aika;
 public float aikaNum;
+private bool busy;
 
 	public void Start () {
 
@@ -20,10 +21,11 @@ public float aikaNum;
 	} 
 
 	/// <summary>
-	/// Pressing Escape or Return starts this coroutine again each time, so several registrations
-	/// can run at once.
+	/// Runs one registration at a time; a press while one runs is ignored.
 	/// </summary>
 	public IEnumerator Click () {
+		if (busy) yield break;
+		busy = true;
 	
 		renderer.material = materials[1];
 		Time.timeScale = 1; 
@@ -57,6 +59,7 @@ public float aikaNum;
 			// stays on this screen.
 			Application.LoadLevel(whereTo);
 		}
+		busy = false;
 
 
 	} 

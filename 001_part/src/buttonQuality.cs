@@ -30,7 +30,7 @@ public class buttonQuality : MonoBehaviour {
 		
 		//tappa materiaalin painalluksen ajan.
 		//(vastaa pinnan taantuminen)
-		if(materials.Length > 0)
+		if(materials.Length > 1)
 			renderer.material = materials[1];
 		
 		Time.timeScale = 1;

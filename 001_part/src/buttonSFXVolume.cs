@@ -32,7 +32,7 @@ if(teksti)
 
 	void Click () {
 
-if(materials.Length > 0)
+if(materials.Length > 1)
 	renderer.material = materials[1];
 
 if (audio)

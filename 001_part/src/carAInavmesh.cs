@@ -136,6 +136,7 @@ public class carAInavmesh : MonoBehaviour
 				}
 				if (!bump)
 				{
+					bump = true;
 					Bump();
 				}
 			}

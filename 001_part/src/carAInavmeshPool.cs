@@ -77,7 +77,7 @@ public class carAInavmeshPool : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 		// Layer 8 and objects tagged "Score" do not count as a crash.
-		if (collision.gameObject.layer != 8 && collision.gameObject.tag != "Score")
+		if (!bump && collision.gameObject.layer != 8 && collision.gameObject.tag != "Score")
 		{
 			if (respawn)
 			{
@@ -191,6 +191,7 @@ public class carAInavmeshPool : MonoBehaviour
 		rigidbody.isKinematic = false;
 		yield return new WaitForSeconds(UnityEngine.Random.Range(0.1f, 1.1f));
 		navMeshComponent.speed = PlayerPrefs.GetFloat("ESpeed");
+		Enemy.Calculate(1);
 	}
 
 	public virtual void Remove()

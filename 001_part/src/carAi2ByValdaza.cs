@@ -389,6 +389,7 @@ public class carAi2ByValdaza : MonoBehaviour
 		}
 		rigidbody.isKinematic = false;
 		bump = false;
+		Enemy.Calculate(1);
 	}
 
 	public virtual void Destroyed()

@@ -101,7 +101,10 @@ public class carCtrl2 : MonoBehaviour
         // Collisions only set the flag; the crash itself runs at the start of the next Update,
         // once per crash since Bump clears it and disables the object.
         if (this.bump)
+        {
             this.Bump();
+            return;
+        }
         if (this.bump || core.isPaused)
             return;
         this.GroundCheck();

@@ -123,7 +123,11 @@ public class carCtrl3 : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void  Update (){
-		// After a crash the car takes no input; only the restart coroutine and the level reload
+		// Started every frame while the game is over; each run ends at once unless a touch began
+		// or R was pressed on that frame.
+		if (Score.gameOver)
+			StartCoroutine (ManualRestart ());
+		// After a crash the car takes no input; only the restart coroutines and the level reload
 		// remain.
 		if (crash)
 			return;
@@ -132,10 +136,6 @@ public class carCtrl3 : MonoBehaviour {
 		// after the physics contact.
 		if (bump)
 			Bump ();
-		// Started every frame while the game is over; each run ends at once unless a touch began
-		// or R was pressed on that frame.
-		if (Score.gameOver)
-			StartCoroutine (ManualRestart ());
 		if (bump || core.isPaused)
 			return;
 		

@@ -120,9 +120,7 @@ public class carSimple : MonoBehaviour {
 					steer = Mathf.Lerp (steer, 1, Time.deltaTime * turnSpeed);
 				else
 					steer = Mathf.Lerp (steer, -1, Time.deltaTime * turnSpeed);
-				// The minus sign makes the grip target negative on a right turn, unlike the left
-				// turn.
-				friction = Mathf.Lerp (friction, -steer * steer * sideFriction, Time.deltaTime * deceleration);
+				friction = Mathf.Lerp (friction, steer * steer * sideFriction, Time.deltaTime * deceleration);
 			}
 			else if (getButtons.left){
 				if (!Score.poisoned)

@@ -33,7 +33,7 @@ public class fps : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        if (!this.guiText)
+        if (!this.guiText && frames > 0)
             GUI.Label(new Rect(10, 10, 100, 20), ((string.Empty + (accum / frames).ToString("f1")) + "FPS"));
     }
 }

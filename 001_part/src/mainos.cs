@@ -49,7 +49,8 @@ public static class Mainos
 	public static void LuoInterstitiaali()
 	{
 		if (PlayerPrefs.GetInt("PakoPremium") == 1) return;
-		// Each call replaces the current interstitial with a new one and starts loading it.
+		// Each call destroys the current interstitial, then makes a new one and starts loading it.
+		TuhoaInterstitiaali();
 		interstitial = new InterstitialAd(interstitialId);
 		interstitialRequest = new AdRequest.Builder().Build();
 		interstitial.LoadAd(interstitialRequest);

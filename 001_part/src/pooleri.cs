@@ -15,7 +15,7 @@ public class pooleri : MonoBehaviour {
 	void Start ()
 	{
 
-		hylyt = new Transform[hylkyCount];
+		hylyt = new Transform[hylkyCount/laneCount*laneCount];
 
 		    for (int i = 0; i < hylkyCount/laneCount; i ++)
 		    {

@@ -9,6 +9,7 @@ public class zombieKill : MonoBehaviour {
 	public int particleRot = 90;
 	public int value;
 	private 	 bool player;
+	private bool killed;
 	
 	/// <summary>
 	/// The player always kills a zombie; an enemy kills it only when the collision has real
@@ -30,6 +31,9 @@ public class zombieKill : MonoBehaviour {
 
 
 	public virtual void Kill() {
+		// Only the first kill counts; the object is removed at the end of the frame.
+		if (killed) return;
+		killed = true;
 		// Only player kills add score; kills by an enemy leave the second stain instead.
 		if(player){
     		Score.ZombieScore(value);
