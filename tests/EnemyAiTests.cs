@@ -147,14 +147,20 @@ public class EnemyAiTests : GameTest
 		return s;
 	}
 
-	[Fact]
-	public void SimpleCarTurnsTowardThePlayersSide ()
+	// The ground under the simple cars at x, of that size, with the tuning prefs they read.
+	static void SimpleCarGround (float x, Vector3 size)
 	{
 		PlayerPrefs.SetFloat ("Friction", 1);
 		PlayerPrefs.SetFloat ("Sensitivity", 3);
-		var ground = Box ("Ground", 0, 0, "Ground");
+		var ground = Box ("Ground", x, 0, "Ground");
 		ground.transform.position += Vector3.down;
-		ground.transform.localScale = new Vector3 (100, 1, 100);
+		ground.transform.localScale = size;
+	}
+
+	[Fact]
+	public void SimpleCarTurnsTowardThePlayersSide ()
+	{
+		SimpleCarGround (0, new Vector3 (100, 1, 100));
 		var left = SimpleCar (-20, Box ("left", -25, 5).transform);
 		var right = SimpleCar (20, Box ("right", 25, 5).transform);
 		Run (0.3f);
@@ -166,11 +172,7 @@ public class EnemyAiTests : GameTest
 	[Fact]
 	public void TankFiresOncePerFireRateInReachNavigatorBreaksIntoPiecesSimpleCarWrecks ()
 	{
-		PlayerPrefs.SetFloat ("Friction", 1);
-		PlayerPrefs.SetFloat ("Sensitivity", 3);
-		var ground = Box ("Ground", 40, 0, "Ground");
-		ground.transform.position += Vector3.down;
-		ground.transform.localScale = new Vector3 (4, 1, 40);
+		SimpleCarGround (40, new Vector3 (4, 1, 40));
 		var s = SimpleCar (40, Box ("wall", 40, 10, "Untagged").transform);
 		var simple = s.gameObject;
 		s.exploPrefab = Prefab ("explo");
