@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 18: civilians and routes.</summary>
+/// <summary>Civilians and routes.</summary>
 public class CivilianTests : GameTest
 {
 	static Transform Point (float x, float z) { var t = new GameObject ("point").transform; t.position = new Vector3 (x, 0, z); return t; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: crash, records and restart.</summary>
+/// <summary>Crash, records and restart.</summary>
 public class CrashTests : GameTest
 {
 	static GameObject At (string name, Vector3 at, params System.Type[] types)

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20: destruction.</summary>
+/// <summary>Destruction.</summary>
 public class DestructionTests : GameTest
 {
 	static GameObject At (string name, float x, params Type[] types)

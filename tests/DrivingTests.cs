@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: driving.</summary>
+/// <summary>Driving.</summary>
 public class DrivingTests : GameTest
 {
 	static T Car<T> (float x) where T : MonoBehaviour

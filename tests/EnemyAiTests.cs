@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: police and tank AI.</summary>
+/// <summary>Police and tank AI.</summary>
 public class EnemyAiTests : GameTest
 {
 	static GameObject Box (string name, float x, float z, string tag = "Player")

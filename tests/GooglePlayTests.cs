@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
-/// <summary>Job 24: Google Play sign-in, leaderboards and achievements, on the in-memory platform.</summary>
+/// <summary>Google Play sign-in, leaderboards and achievements, on the in-memory platform.</summary>
 public class GooglePlayTests : GameTest
 {
 	static readonly string[] Levels = { "global", "mall", "suburbia", "cemetery", "highway", "square" };

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: local high-score texts; job 22: news ticker.</summary>
+/// <summary>Local high-score texts and the news ticker.</summary>
 public class HighScoreTextTests : GameTest
 {
 	static TextMesh Text<T> (string name = "text") where T : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: first launch and splash.</summary>
+/// <summary>First launch and splash.</summary>
 public class LaunchTests : GameTest
 {
 	static void SplashScene () { Make ("splash", typeof (splashScreen)); Make ("music", typeof (dontDestroy)); }

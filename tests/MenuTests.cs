@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 and 3: title menu pages, scene buttons and quit.</summary>
+/// <summary>Title menu pages, scene buttons and quit.</summary>
 public class MenuTests : GameTest
 {
 	/// <summary>The menu as the scene loads it: its stops are set before its Awake.</summary>

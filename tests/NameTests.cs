@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: player name.</summary>
+/// <summary>Player name.</summary>
 public class NameTests : GameTest
 {
 	[Fact]

@@ -4,7 +4,7 @@ using ScoreServerStandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 23: the game's own online leaderboard, against the score server stand-in.</summary>
+/// <summary>The game's own online leaderboard, against the score server stand-in.</summary>
 public class OnlineScoreTests : OnlineTest
 {
 	public OnlineScoreTests ()

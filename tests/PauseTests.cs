@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: pause, and the level's core.</summary>
+/// <summary>Pause, and the level's core.</summary>
 public class PauseTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: power-ups.</summary>
+/// <summary>Power-ups.</summary>
 public class PowerUpTests : GameTest
 {
 	class bumpable : MonoBehaviour { public int bumps; void Bump () { bumps++; } }

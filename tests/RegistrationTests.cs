@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: online registration, against the score server stand-in.</summary>
+/// <summary>Online registration, against the score server stand-in.</summary>
 public class RegistrationTests : OnlineTest
 {
 	// The name scene's OK button: buttonNamePrompt with register and its guide text.

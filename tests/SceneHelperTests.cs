@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 28: scene helpers.</summary>
+/// <summary>Scene helpers.</summary>
 public class SceneHelperTests : GameTest
 {
 	static GameObject Shape (string name, params System.Type[] scripts)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5, 7 and 8: sound settings, shadows toggle, debug overlays and reset.</summary>
+/// <summary>Sound settings, shadows toggle, debug overlays and reset.</summary>
 public class SettingsTests : GameTest
 {
 	[Fact]

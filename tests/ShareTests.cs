@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 26: sharing.</summary>
+/// <summary>Sharing.</summary>
 public class ShareTests : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: spawners.</summary>
+/// <summary>Spawners.</summary>
 public class SpawnerTests : GameTest
 {
 	static Transform[] Points (float z) { return new[] { new GameObject ("a").transform, new GameObject ("b").transform }.Select ((t, i) => { t.position = new Vector3 (i * 10, 0, z); return t; }).ToArray (); }

@@ -4,7 +4,7 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 25: ads; job 27: store.</summary>
+/// <summary>Ads and store.</summary>
 public class StoreTests : GameTest
 {
 	[Fact]

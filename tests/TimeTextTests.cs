@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: level timer and time texts.</summary>
+/// <summary>Level timer and time texts.</summary>
 public class TimeTextTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4: touch controls.</summary>
+/// <summary>Touch controls.</summary>
 public class TouchTests : GameTest
 {
 	[Fact]

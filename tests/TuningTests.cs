@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: car tuning buttons.</summary>
+/// <summary>Car tuning buttons.</summary>
 public class TuningTests : GameTest
 {
 	[Fact]

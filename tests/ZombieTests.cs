@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: zombies.</summary>
+/// <summary>Zombies.</summary>
 public class ZombieTests : GameTest
 {
 	static GameObject Zombie (float x)
