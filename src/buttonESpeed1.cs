@@ -42,13 +42,13 @@ public class buttonESpeed1 : UnityEngine.MonoBehaviour
 
     public virtual void Click()
     {
-        renderer.material = ((UnityEngine.Material[])materials)[1];
+        renderer.material = materials[1];
         if (audio)
         {
             audio.Play();
         }
 
-        renderer.material = ((UnityEngine.Material[])materials)[0];
+        renderer.material = materials[0];
         // Rounding to two decimals keeps repeated float additions from drifting, e.g. 16.999999
         // becomes 17.
         var setthis = UnityEngine.PlayerPrefs.GetFloat("ESpeed") + step;

@@ -41,13 +41,13 @@ public class buttonMenuFriction1 : UnityEngine.MonoBehaviour
 
     public virtual void Click()
     {
-        renderer.material = ((UnityEngine.Material[])materials)[1];
+        renderer.material = materials[1];
         if (audio)
         {
             audio.Play();
         }
 
-        renderer.material = ((UnityEngine.Material[])materials)[0];
+        renderer.material = materials[0];
         var setthis = UnityEngine.PlayerPrefs.GetFloat("Friction") + step;
         // Without rounding, 0.05 steps pile up float error, e.g. 0.95 + 0.05 could land slightly
         // above 1 and wrap one click early.

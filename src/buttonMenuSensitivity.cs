@@ -29,13 +29,13 @@ public class buttonMenuSensitivity : UnityEngine.MonoBehaviour
 
     public virtual void Click()
     {
-        renderer.material = ((UnityEngine.Material[])materials)[1];
+        renderer.material = materials[1];
         if (audio)
         {
             audio.Play();
         }
 
-        renderer.material = ((UnityEngine.Material[])materials)[0];
+        renderer.material = materials[0];
         UnityEngine.PlayerPrefs.SetFloat("Sensitivity", UnityEngine.PlayerPrefs.GetFloat("Sensitivity") + 0.5f);
         // Uses >= max, so 6.5 itself is never kept: 6.0 plus 0.5 gives 6.5, which wraps back to 3.
         // An unset key gives 0.5, which is below min and also goes to 3.

@@ -41,13 +41,13 @@ public class buttonPSpeed1 : UnityEngine.MonoBehaviour
 
     public virtual void Click()
     {
-        renderer.material = ((UnityEngine.Material[])materials)[1];
+        renderer.material = materials[1];
         if (audio)
         {
             audio.Play();
         }
 
-        renderer.material = ((UnityEngine.Material[])materials)[0];
+        renderer.material = materials[0];
         var setthis = UnityEngine.PlayerPrefs.GetFloat("PSpeed") + step;
         // Rounds to two decimals, so only exact steps are stored.
         setthis = UnityEngine.Mathf.Round((setthis * 100f)) / 100f;

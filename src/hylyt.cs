@@ -18,7 +18,7 @@ public class hylyt : MonoBehaviour
 		{
 			// Pool objects are spread far off-screen, 5 units apart, so they stay out of sight
 			// until used.
-			ny[i] = (Transform)(UnityEngine.Object)Instantiate(hylky, new Vector3(-999-i*5, -999, -999), Quaternion.identity);
+			ny[i] = (Transform)Instantiate(hylky, new Vector3(-999-i*5, -999, -999), Quaternion.identity);
 		}
 		rajahdykset = new ParticleSystem[hylkyCount];
 		for (int i = 0; i < hylkyCount; i++)

@@ -37,9 +37,9 @@ public class menuButton : UnityEngine.MonoBehaviour
 
         // Index 0 is the pressed grey at half alpha, and index 1 is the text's own colour,
         // captured before any press changes it.
-        colors = (UnityEngine.Color[])(new UnityEngine.Color[2]);
-        ((UnityEngine.Color[])colors)[0] = new UnityEngine.Color(0.7f, 0.7f, 0.7f, 0.5f);
-        ((UnityEngine.Color[])colors)[1] = thisText.color;
+        colors = new UnityEngine.Color[2];
+        colors[0] = new UnityEngine.Color(0.7f, 0.7f, 0.7f, 0.5f);
+        colors[1] = thisText.color;
     }
 
     public virtual IEnumerator Click()
@@ -49,11 +49,11 @@ public class menuButton : UnityEngine.MonoBehaviour
             audio.Play();
         }
 
-        thisText.color = ((UnityEngine.Color[])colors)[0];
+        thisText.color = colors[0];
         // Holds the pressed colour for 0.1 s before restoring it and sending the message, so the
         // message goes out only after the flash.
         yield return new UnityEngine.WaitForSeconds(0.1f);
-        thisText.color = ((UnityEngine.Color[])colors)[1];
+        thisText.color = colors[1];
         if (forwardButton)
         {
             target.SendMessage("Forward");

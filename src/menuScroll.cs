@@ -76,9 +76,9 @@ public class menuScroll : UnityEngine.MonoBehaviour
         mones++;
         // Clamps at the last stop instead of wrapping, so pressing Forward at the end leaves the
         // position unchanged.
-        if (mones >= ((System.Array)targets).Length)
+        if (mones >= targets.Length)
         {
-            mones = ((System.Array)targets).Length - 1;
+            mones = targets.Length - 1;
         }
 
         target = targets[mones];
@@ -118,9 +118,9 @@ public class menuScroll : UnityEngine.MonoBehaviour
         {
             mones = 0;
         }
-        else if (mones >= ((System.Array)targets).Length)
+        else if (mones >= targets.Length)
         {
-            mones = ((System.Array)targets).Length - 1;
+            mones = targets.Length - 1;
         }
 
         target = targets[mones];

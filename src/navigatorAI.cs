@@ -134,12 +134,12 @@ public class navigatorAI : UnityEngine.MonoBehaviour
         {
             // Returns early for any collider except "Ground", so the "ice" branch below never
             // runs, and grounded is not cleared on those hits.
-            if (((UnityEngine.Object)hit.collider).name != "Ground")
+            if (hit.collider.name != "Ground")
             {
                 return;
             }
 
-            hitName = ((UnityEngine.Object)hit.collider).name;
+            hitName = hit.collider.name;
             grounded = true;
             if (hitName == "Ground")
             {

@@ -90,7 +90,7 @@ public class newsText : UnityEngine.MonoBehaviour
         linenumber = 0;
         // Lines 1 and 3 were built with the score at start time; Update keeps those two live
         // instead.
-        if (!usePlayerName) teksti.text = ((string[])news)[linenumber];
+        if (!usePlayerName) teksti.text = news[linenumber];
         // First change comes after delay seconds and repeats every delay seconds, 10 by default.
         if (news != null) InvokeRepeating("NextLine", delay, delay);
     }
@@ -108,7 +108,7 @@ public class newsText : UnityEngine.MonoBehaviour
     public virtual void NextLine()
     {
         // Wraps from the last index back to 0, so a 4-line set shows 0,1,2,3,0 and so on.
-        if (linenumber < (((System.Array)news).Length - 1))
+        if (linenumber < (news.Length - 1))
         {
             linenumber++;
         }
@@ -120,7 +120,7 @@ public class newsText : UnityEngine.MonoBehaviour
         // Skips writing indices 1 and 3 because Update owns those lines.
         if (!((linenumber == 1) || (linenumber == 3)))
         {
-            teksti.text = ((string[])news)[linenumber];
+            teksti.text = news[linenumber];
         }
     }
 
@@ -128,31 +128,31 @@ public class newsText : UnityEngine.MonoBehaviour
     {
         // Every set has 4 lines; the index checks on 1 and 3 in Update and NextLine assume this
         // order of headline, score, name and score.
-        mall = (string[])new string[4];
+        mall = new string[4];
             mall[0] = "UNIDENTIFIED VEHICLE CAUSES HAVOC AT NEARBY MALL!";
             mall[1] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
             mall[2] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("DRIVER HAS BEEN RECOGNIZED AS ", namecache), ". GET HIM!");
             mall[3] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
 
-        suburbia = (string[])new string[4];
+        suburbia = new string[4];
             suburbia[0] = "MUSCLE CAR FLEES POLICE AT SUBURBAN NEIGHBORHOODS!";
             suburbia[1] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
             suburbia[2] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("DRIVER HAS BEEN RECOGNIZED AS ", namecache), ". GET HIM!");
             suburbia[3] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
 
-        cemetery = (string[])new string[4];
+        cemetery = new string[4];
             cemetery[0] = "CHAOS AT THE GRAVEYARD! DEAD ARE ALIVE!";
             cemetery[1] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
             cemetery[2] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("DRIVER HAS BEEN RECOGNIZED AS ", namecache), ". GET HIM!");
             cemetery[3] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
 
-        highway = (string[])new string[4];
+        highway = new string[4];
             highway[0] = "HIGHWAY PANIC! KLEINBUS CAUSES CHAOS!";
             highway[1] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
             highway[2] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("DRIVER HAS BEEN RECOGNIZED AS ", namecache), ". GET HIM!");
             highway[3] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
 
-        square = (string[])new string[4];
+        square = new string[4];
             square[0] = "RICKSHAW MOPED FACES OFF TANKS AT THE SQUARE!";
             square[1] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("STILL CHASING HIM, ", Score.score), " POLICE CARS WRECKED..");
             square[2] = RuntimeServices.op_Addition(RuntimeServices.op_Addition("DRIVER HAS BEEN RECOGNIZED AS ", namecache), ". GET HIM!");

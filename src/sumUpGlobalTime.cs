@@ -62,7 +62,7 @@ public class sumUpGlobalTime : MonoBehaviour
         int secsInt = 0;
         if (int.TryParse(secs, out secsInt)) secsInt = int.Parse(secs);
         // The division is integer division, so Floor changes nothing; e.g. 125 s gives 2 minutes.
-        int minsInt = (int)Mathf.Floor((float)(secsInt / 60));
+        int minsInt = (int)Mathf.Floor(secsInt / 60);
         secsInt %= 60;
         secs = string.Empty + secsInt;
         if (secsInt < 10) secs = "0" + secsInt;
