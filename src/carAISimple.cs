@@ -101,11 +101,11 @@ public class carAISimple : MonoBehaviour
 
 			ratti.transform.Rotate(Vector3.up*turnAngle*Time.deltaTime*30);
 
-			Vector3 yy = suuntima.position;
+			Vector3 markerPos = suuntima.position;
 			// Flattens the direction marker to the car's height so the heading has no vertical
 			// part.
-			var setY = yy.y = transform.position.y;
-			suuntima.position = yy;
+			markerPos.y = transform.position.y;
+			suuntima.position = markerPos;
 			Vector3 suunta = suuntima.position - transform.position;
 			// Velocity lags toward the marker direction; lower friction such as ice turns more
 			// slowly.

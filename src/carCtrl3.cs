@@ -108,8 +108,7 @@ public class carCtrl3 : MonoBehaviour {
 			speed = 0;
 			
 			Vector3 v = transform.position;
-			float temp = 2.0f;
-			v.y = temp;
+			v.y = 2.0f;
 			transform.position = v;
 				
 		}

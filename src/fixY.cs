@@ -13,12 +13,8 @@ public class fixY : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        float fixedY = y;
-
         UnityEngine.Vector3 position = this.transform.position;
-        float assignedY;
-        position.y = assignedY = fixedY;
-        UnityEngine.Vector3 newPosition;
-        this.transform.position = newPosition = position;
+        position.y = y;
+        this.transform.position = position;
     }
 }

@@ -41,13 +41,9 @@ public class gameOverPauseGUI : MonoBehaviour
         // Reparenting keeps world position, so only local Y is reset; X and Z keep their offsets.
         this.transform.parent = guiCAM.transform;
 
-        int newY = 0;
-
         UnityEngine.Vector3 position = this.transform.localPosition;
-        float assignedY;
-        position.y = assignedY = newY;
-        UnityEngine.Vector3 newPosition;
-        this.transform.localPosition = newPosition = position;
+        position.y = 0;
+        this.transform.localPosition = position;
 
         this.gameObject.layer = 9;
         this.gameObject.renderer.enabled = true;
@@ -57,13 +53,9 @@ public class gameOverPauseGUI : MonoBehaviour
     {
         this.transform.parent = pauseCAM.transform;
 
-        int newY = 0;
-
         UnityEngine.Vector3 position = this.transform.localPosition;
-        float assignedY;
-        position.y = assignedY = newY;
-        UnityEngine.Vector3 newPosition;
-        this.transform.localPosition = newPosition = position;
+        position.y = 0;
+        this.transform.localPosition = position;
 
         this.gameObject.layer = 10;
         this.gameObject.renderer.enabled = true;

@@ -18,9 +18,8 @@ public class laneChecker : MonoBehaviour {
 	/// Steps the x position through the lanes list, wrapping to the first lane after the last.
 	/// </summary>
 	public virtual void ChangeLane () {
-		float vec = lanes[i];
 		Vector3 pos = transform.position;
-		pos.x = vec;
+		pos.x = lanes[i];
 	    transform.position = pos;
 	    i++;
 	    if (i >= lanes.Length) i = 0;
