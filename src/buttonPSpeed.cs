@@ -34,9 +34,9 @@ public class buttonPSpeed : MonoBehaviour {
 		renderer.material = materials[0];
 
 		// Rounds to two decimals so repeated float steps do not drift, e.g. 5.0 + 1 stays 6.
-		float tmp = PlayerPrefs.GetFloat("PSpeed") + step;
-		tmp = Mathf.Round(tmp * 100f) / 100f;
-		PlayerPrefs.SetFloat("PSpeed", tmp);
+		float newSpeed = PlayerPrefs.GetFloat("PSpeed") + step;
+		newSpeed = Mathf.Round(newSpeed * 100f) / 100f;
+		PlayerPrefs.SetFloat("PSpeed", newSpeed);
 
 		// Past max the speed wraps back to min, so the button cycles through the range.
 		if(PlayerPrefs.GetFloat("PSpeed") >= min && PlayerPrefs.GetFloat("PSpeed") <= max)

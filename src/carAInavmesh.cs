@@ -93,7 +93,7 @@ public class carAInavmesh : MonoBehaviour
 		}
 		else if (Score.gameOver)
 		{
-			if ((bool)navMeshComponent && navMeshComponent.speed > 0)
+			if (navMeshComponent && navMeshComponent.speed > 0)
 			{
 				// After game over the agent slows by 10 units per second; at the default 16 it
 				// stops in about 1.6 seconds.
@@ -121,11 +121,10 @@ public class carAInavmesh : MonoBehaviour
 
 	public virtual void CollisionCheck(Vector3 location, float radius)
 	{
-		Collider[] array = Physics.OverlapSphere(location, radius);
-		Collider[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		Collider[] overlaps = Physics.OverlapSphere(location, radius);
+		for (int i = 0; i < overlaps.Length; i++)
 		{
-			Collider collider = array2[i];
+			Collider collider = overlaps[i];
 			// Overlaps on layers 8 and 11 and with this car itself are ignored; anything else
 			// wrecks the car.
 			if (collider.gameObject.layer != 8 && collider.gameObject.layer != 11 && collider.gameObject != gameObject)
@@ -160,7 +159,7 @@ public class carAInavmesh : MonoBehaviour
 
 	public virtual void TracePlayer()
 	{
-		if (!bump && !Score.gameOver && (bool)navMeshComponent)
+		if (!bump && !Score.gameOver && navMeshComponent)
 		{
 			navMeshComponent.destination = player.position;
 		}
@@ -190,7 +189,7 @@ public class carAInavmesh : MonoBehaviour
 			// is no longer usable.
 			navMeshComponent.ResetPath();
 			UnityEngine.Object.Destroy(navMeshComponent);
-			if ((bool)rigidbody)
+			if (rigidbody)
 			{
 				rigidbody.isKinematic = true;
 			}
@@ -200,7 +199,7 @@ public class carAInavmesh : MonoBehaviour
 			}
 			Score.Add(1);
 			Enemy.Calculate(-1);
-			if ((bool)tilttaus)
+			if (tilttaus)
 			{
 				tilttaus.disabled = true;
 			}
@@ -210,7 +209,7 @@ public class carAInavmesh : MonoBehaviour
 			{
 				UnityEngine.Object.Instantiate(exploPrefab, transform.position, Quaternion.Euler(-90f, 0f, 0f));
 			}
-			if ((bool)crashedCar)
+			if (crashedCar)
 			{
 				UnityEngine.Object.Instantiate(crashedCar, transform.position, transform.rotation);
 			}

@@ -68,7 +68,7 @@ public class carAInavmeshPool : MonoBehaviour
 
 	public virtual void TracePlayer()
 	{
-		if ((bool)navMeshComponent && navMeshComponent.enabled)
+		if (navMeshComponent && navMeshComponent.enabled)
 		{
 			navMeshComponent.destination = player.position;
 		}
@@ -97,12 +97,12 @@ public class carAInavmeshPool : MonoBehaviour
 			// This is applied every frame while bumped, to keep physics and collisions off until
 			// Respawn clears the flag.
 			rigidbody.isKinematic = true;
-			if ((bool)collider)
+			if (collider)
 			{
 				collider.enabled = false;
 			}
 		}
-		if (Score.gameOver && (bool)navMeshComponent && navMeshComponent.speed > 0)
+		if (Score.gameOver && navMeshComponent && navMeshComponent.speed > 0)
 		{
 			navMeshComponent.speed -= Time.deltaTime * 10;
 		}
@@ -111,7 +111,7 @@ public class carAInavmeshPool : MonoBehaviour
 	public virtual void Bump()
 	{
 		bump = true;
-		if ((bool)collider)
+		if (collider)
 		{
 			collider.enabled = false;
 		}
@@ -163,10 +163,9 @@ public class carAInavmeshPool : MonoBehaviour
 		// not tagged "Score" lies within the radius.
 		startSpotOpen = true;
 		Collider[] objectsInRange = Physics.OverlapSphere(location, radius);
-		Collider[] array = objectsInRange;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < objectsInRange.Length; i++)
 		{
-			Collider collider = array[i];
+			Collider collider = objectsInRange[i];
 			if (collider.gameObject.layer != 8 && collider.gameObject.tag != "Score" && !collider.isTrigger)
 			{
 				startSpotOpen = false;
@@ -184,7 +183,7 @@ public class carAInavmeshPool : MonoBehaviour
 		navMeshComponent.ResetPath();
 		// The car starts at speed zero and only speeds up after a random 0.1 to 1.1 seconds.
 		navMeshComponent.speed = 0;
-		if ((bool)collider)
+		if (collider)
 		{
 			collider.enabled = true;
 		}
@@ -197,15 +196,15 @@ public class carAInavmeshPool : MonoBehaviour
 	public virtual void Remove()
 	{
 		bump = true;
-		if ((bool)collider)
+		if (collider)
 		{
 			collider.enabled = false;
 		}
-		if ((bool)renderer)
+		if (renderer)
 		{
 			renderer.enabled = false;
 		}
-		if ((bool)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.useGravity = false;
 			rigidbody.isKinematic = true;

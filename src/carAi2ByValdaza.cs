@@ -124,14 +124,14 @@ public class carAi2ByValdaza : MonoBehaviour
 		}
 		else
 		{
-			float num = Vector3.Angle(curVel, transform.forward);
+			float driftAngle = Vector3.Angle(curVel, transform.forward);
 			if (goRight)
 			{
 				steer = Mathf.Lerp(steer, 1f, Time.deltaTime * turnSpeed);
 				// Vector3.Angle is never negative, so only the upper limit matters here; below
 				// angleLimit, friction drops toward steer squared times sideFriction, which makes
 				// the car slide.
-				if (!(num >= angleLimit) && !(num <= -angleLimit))
+				if (!(driftAngle >= angleLimit) && !(driftAngle <= -angleLimit))
 				{
 					friction = Mathf.Lerp(friction, steer * steer * sideFriction, Time.deltaTime * deceleration);
 				}
@@ -143,7 +143,7 @@ public class carAi2ByValdaza : MonoBehaviour
 			else if (goLeft)
 			{
 				steer = Mathf.Lerp(steer, -1f, Time.deltaTime * turnSpeed);
-				if (!(num >= angleLimit) && !(num <= -angleLimit))
+				if (!(driftAngle >= angleLimit) && !(driftAngle <= -angleLimit))
 				{
 					friction = Mathf.Lerp(friction, steer * steer * sideFriction, Time.deltaTime * deceleration);
 				}
@@ -165,7 +165,7 @@ public class carAi2ByValdaza : MonoBehaviour
 				friction = Mathf.Lerp(friction, initFriction, Time.deltaTime * acceleration);
 			}
 			turnAngle = steer * turnSpeed;
-			transform.Rotate(Vector3.up * turnAngle * Time.deltaTime * (float)rotationMultiplier);
+			transform.Rotate(Vector3.up * turnAngle * Time.deltaTime * rotationMultiplier);
 			// Velocity eases toward the facing direction scaled by friction; lower friction turns
 			// the car more slowly and makes it drift.
 			Vector3 target = transform.forward * friction;
@@ -215,12 +215,12 @@ public class carAi2ByValdaza : MonoBehaviour
 		{
 			if (Score.gameOver)
 			{
-				if ((bool)navMeshComponent)
+				if (navMeshComponent)
 				{
 					navMeshComponent.destination = startpoint;
 				}
 			}
-			else if ((bool)navMeshComponent)
+			else if (navMeshComponent)
 			{
 				navMeshComponent.destination = player.position;
 			}
@@ -231,8 +231,8 @@ public class carAi2ByValdaza : MonoBehaviour
 	{
 		// The car goes to the next waypoint once it is within closeDist, and returns to the first
 		// after the last one.
-		Vector3 vector = waypoints[currentWaypoint].position - transform.position;
-		float sqrMagnitude = vector.sqrMagnitude;
+		Vector3 toWaypoint = waypoints[currentWaypoint].position - transform.position;
+		float sqrMagnitude = toWaypoint.sqrMagnitude;
 		if (!(sqrMagnitude >= closeDist * closeDist))
 		{
 			if (currentWaypoint < waypoints.Length - 1)
@@ -253,19 +253,19 @@ public class carAi2ByValdaza : MonoBehaviour
 	{
 		Vector3 desiredVelocity = navMeshComponent.desiredVelocity;
 		Debug.DrawRay(transform.position, desiredVelocity, Color.green);
-		float num = Vector3.Angle(desiredVelocity, transform.forward);
+		float bearing = Vector3.Angle(desiredVelocity, transform.forward);
 		// The sign of the cross product's y value gives the side: positive angle steers left,
 		// negative steers right, and within aimLimit the car goes straight.
 		if (Vector3.Cross(desiredVelocity, transform.forward).y < 0f)
 		{
-			num = 0f - num;
+			bearing = 0f - bearing;
 		}
-		if (num > aimLimit)
+		if (bearing > aimLimit)
 		{
 			goLeft = true;
 			goRight = false;
 		}
-		else if (num < 0f - aimLimit)
+		else if (bearing < 0f - aimLimit)
 		{
 			goRight = true;
 			goLeft = false;
@@ -290,11 +290,10 @@ public class carAi2ByValdaza : MonoBehaviour
 
 	public virtual void CollisionCheck(Vector3 location, float radius)
 	{
-		Collider[] array = Physics.OverlapSphere(location, radius);
-		Collider[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		Collider[] overlaps = Physics.OverlapSphere(location, radius);
+		for (int i = 0; i < overlaps.Length; i++)
 		{
-			Collider collider = array2[i];
+			Collider collider = overlaps[i];
 			if (collider.gameObject.layer != 8 && collider.gameObject.layer != 11 && collider.gameObject != gameObject)
 			{
 				if (collider.gameObject.tag == "Explodable")
@@ -338,11 +337,11 @@ public class carAi2ByValdaza : MonoBehaviour
 			// it trigger its Splode.
 			gameObject.tag = "Explodable";
 		}
-		if ((bool)exploPrefab)
+		if (exploPrefab)
 		{
 			UnityEngine.Object.Instantiate(exploPrefab, transform.position, Quaternion.Euler(-90f, 0f, 0f));
 		}
-		if ((bool)crashedCar)
+		if (crashedCar)
 		{
 			UnityEngine.Object.Instantiate(crashedCar, transform.position, transform.rotation);
 		}
@@ -351,7 +350,7 @@ public class carAi2ByValdaza : MonoBehaviour
 	public virtual IEnumerator Respawn()
 	{
 		bump = true;
-		if ((bool)collider)
+		if (collider)
 		{
 			collider.enabled = false;
 		}
@@ -363,15 +362,15 @@ public class carAi2ByValdaza : MonoBehaviour
 		Score.Add(1);
 		Enemy.Calculate(-1);
 		navMeshComponent.enabled = false;
-		if ((bool)audio)
+		if (audio)
 		{
 			audio.Play();
 		}
-		if ((bool)exploPrefab)
+		if (exploPrefab)
 		{
 			UnityEngine.Object.Instantiate(exploPrefab, transform.position, Quaternion.Euler(-90f, 0f, 0f));
 		}
-		if ((bool)crashedCar)
+		if (crashedCar)
 		{
 			UnityEngine.Object.Instantiate(crashedCar, transform.position, transform.rotation);
 		}
@@ -383,7 +382,7 @@ public class carAi2ByValdaza : MonoBehaviour
 		yield return new WaitForSeconds(odotus);
 		navMeshComponent.enabled = true;
 		navMeshComponent.ResetPath();
-		if ((bool)collider)
+		if (collider)
 		{
 			collider.enabled = true;
 		}

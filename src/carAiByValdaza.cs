@@ -45,17 +45,17 @@ public class carAiByValdaza : MonoBehaviour
     {
         this.closeDist = 2f;
         this.sight = 6f;
-        this.top = (float) 7;
-        this.right = (float) 12;
-        this.bottom = (float) -7;
-        this.left = (float) -12;
+        this.top = 7;
+        this.right = 12;
+        this.bottom = -7;
+        this.left = -12;
         this.curVel = Vector3.zero;
-        this.speed = (float) 5;
+        this.speed = 5;
         this.acceleration = 1.1f;
         this.deceleration = 0.1f;
-        this.turnSpeed = (float) 180;
+        this.turnSpeed = 180;
         this.smoothRotate = true;
-        this.angleLimit = (float) 81;
+        this.angleLimit = 81;
         this.aimLimit = 0.5f;
         this.rotationMultiplier = 30;
         this.initFriction = 1f;
@@ -66,7 +66,7 @@ public class carAiByValdaza : MonoBehaviour
     public virtual void Start()
     {
         Enemy.Calculate(1);
-        if (!(bool) this.player)
+        if (!this.player)
             this.player = GameObject.FindWithTag("Player").transform;
         this.initSpeed = this.speed;
         this.targetSpeed = this.initSpeed;
@@ -80,29 +80,29 @@ public class carAiByValdaza : MonoBehaviour
         {
             this.goRight = false;
             this.goLeft = false;
-            if ((bool) this.rigidbody)
+            if (this.rigidbody)
                 this.rigidbody.isKinematic = true;
         }
         else
         {
             // Angle between the travel direction and the facing; Vector3.Angle is never negative,
             // so only the angleLimit test can switch friction back.
-            float num = Vector3.Angle(this.curVel, this.transform.forward);
+            float driftAngle = Vector3.Angle(this.curVel, this.transform.forward);
             if (this.goRight)
             {
-                this.steer = Mathf.Lerp(this.steer, (float) 1, Time.deltaTime * this.turnSpeed);
+                this.steer = Mathf.Lerp(this.steer, 1, Time.deltaTime * this.turnSpeed);
                 // Below angleLimit (81 degrees) friction eases toward steer squared times
                 // sideFriction, e.g. steer 1 gives 0.99, steer 0.5 gives about 0.25, so the car
                 // slides; past the limit it recovers grip at the faster acceleration rate.
-                if (!(num >= this.angleLimit) && !(num <= -this.angleLimit))
+                if (!(driftAngle >= this.angleLimit) && !(driftAngle <= -this.angleLimit))
                     this.friction = Mathf.Lerp(this.friction, this.steer * this.steer * this.sideFriction, Time.deltaTime * this.deceleration);
                 else
                     this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
             }
             else if (this.goLeft)
             {
-                this.steer = Mathf.Lerp(this.steer, (float) -1, Time.deltaTime * this.turnSpeed);
-                if (!(num >= this.angleLimit) && !(num <= -this.angleLimit))
+                this.steer = Mathf.Lerp(this.steer, -1, Time.deltaTime * this.turnSpeed);
+                if (!(driftAngle >= this.angleLimit) && !(driftAngle <= -this.angleLimit))
                     this.friction = Mathf.Lerp(this.friction, this.steer * this.steer * this.sideFriction, Time.deltaTime * this.deceleration);
                 else
                     this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
@@ -110,7 +110,7 @@ public class carAiByValdaza : MonoBehaviour
             else
             {
                 if (this.smoothRotate)
-                    this.steer = Mathf.Lerp(this.steer, (float) 0, Time.deltaTime * this.turnSpeed);
+                    this.steer = Mathf.Lerp(this.steer, 0, Time.deltaTime * this.turnSpeed);
                 else
                     this.steer = 0;
                 this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
@@ -118,11 +118,11 @@ public class carAiByValdaza : MonoBehaviour
             // steer stays within -1..1, so with turnSpeed 180 and rotationMultiplier 30 the full
             // yaw rate is 5400 degrees per second times deltaTime.
             this.turnAngle = this.steer * this.turnSpeed;
-            this.transform.Rotate(Vector3.up * this.turnAngle * Time.deltaTime * (float) this.rotationMultiplier);
-            Vector3 vector = this.transform.forward * this.friction;
+            this.transform.Rotate(Vector3.up * this.turnAngle * Time.deltaTime * this.rotationMultiplier);
+            Vector3 targetVel = this.transform.forward * this.friction;
             // Velocity blends toward the facing by friction squared per second; low friction
             // during a turn leaves the old heading in curVel, which is the drift.
-            this.curVel = Vector3.Lerp(this.curVel, vector, this.friction * this.friction * Time.deltaTime);
+            this.curVel = Vector3.Lerp(this.curVel, targetVel, this.friction * this.friction * Time.deltaTime);
             // speed is zero from Start until the first unbumped frame, then held at initSpeed.
             this.speed = this.initSpeed;
             // Skid particles run while steering past 0.7 either way or while curVel is shorter
@@ -130,13 +130,13 @@ public class carAiByValdaza : MonoBehaviour
             if (!this.noSkidmarks)
                 if (this.steer > 0.7f || this.steer < -0.7f || !(this.curVel.sqrMagnitude >= this.friction * 0.8f * (this.friction * 0.8f)))
                 {
-                    this.skidRight.emissionRate = (float) 30;
-                    this.skidLeft.emissionRate = (float) 30;
+                    this.skidRight.emissionRate = 30;
+                    this.skidLeft.emissionRate = 30;
                 }
                 else
                 {
-                    this.skidRight.emissionRate = (float) 0;
-                    this.skidLeft.emissionRate = (float) 0;
+                    this.skidRight.emissionRate = 0;
+                    this.skidLeft.emissionRate = 0;
                 }
             this.transform.Translate(this.curVel * this.speed * Time.deltaTime, Space.World);
             // Aiming runs before obstacle checking, so an obstacle ahead overrides the aim and
@@ -158,11 +158,11 @@ public class carAiByValdaza : MonoBehaviour
     public virtual void Way()
     {
         // Needs a non-empty waypoints array; the index wraps to 0 after the last one.
-        Vector3 vector = this.waypoints[this.currentWaypoint].position - this.transform.position;
-        float num = vector.sqrMagnitude;
+        Vector3 toWaypoint = this.waypoints[this.currentWaypoint].position - this.transform.position;
+        float sqrDist = toWaypoint.sqrMagnitude;
         // Compared squared to skip a square root; with closeDist 2 the waypoint advances inside a
         // squared distance of 4.
-        if (!(num >= this.closeDist * this.closeDist))
+        if (!(sqrDist >= this.closeDist * this.closeDist))
             if (this.currentWaypoint < this.waypoints.Length - 1)
                 this.currentWaypoint++;
             else
@@ -172,26 +172,25 @@ public class carAiByValdaza : MonoBehaviour
 
     public virtual void AimPlayer()
     {
-        Vector3 vector = this.player.position - this.transform.position;
-        float num = Vector3.Angle(vector, this.transform.forward);
-        Debug.DrawRay(this.transform.position, vector * (float) 10, Color.green);
-        // vector2 is this frame's step toward the target, at most 1 radian per second; it gives
-        // the side, and num3 is the full bearing, so the aim does not hang on the frame rate.
-        float num2 = 1 * Time.deltaTime;
-        Vector3 vector2 = Vector3.RotateTowards(this.transform.forward, vector, num2, 0);
-        float num3 = num;
-        // The cross product's y sign gives the side of the target; num3 becomes signed, positive
+        Vector3 toTarget = this.player.position - this.transform.position;
+        float bearing = Vector3.Angle(toTarget, this.transform.forward);
+        Debug.DrawRay(this.transform.position, toTarget * 10, Color.green);
+        // stepDir is this frame's step toward the target, at most 1 radian per second; it gives
+        // the side, and bearing is the full angle, so the aim does not hang on the frame rate.
+        float maxStep = 1 * Time.deltaTime;
+        Vector3 stepDir = Vector3.RotateTowards(this.transform.forward, toTarget, maxStep, 0);
+        // The cross product's y sign gives the side of the target; bearing becomes signed, positive
         // meaning steer left.
-        if (!(Vector3.Cross(vector2, this.transform.forward).y >= 0))
-            num3 = -num3;
+        if (!(Vector3.Cross(stepDir, this.transform.forward).y >= 0))
+            bearing = -bearing;
         // Inside plus or minus aimLimit (0.5 degree) both flags clear so the car does not wobble
         // around a straight line.
-        if (!(num3 <= this.aimLimit))
+        if (!(bearing <= this.aimLimit))
         {
             this.goLeft = true;
             this.goRight = false;
         }
-        else if (!(num3 >= -this.aimLimit))
+        else if (!(bearing >= -this.aimLimit))
         {
             this.goRight = true;
             this.goLeft = false;
@@ -233,25 +232,25 @@ public class carAiByValdaza : MonoBehaviour
         // active.
         this.skidRight.transform.parent = null;
         this.skidLeft.transform.parent = null;
-        if ((bool) this.rigidbody)
+        if (this.rigidbody)
             UnityEngine.Object.Destroy(this.rigidbody);
-        if ((bool) this.collider)
+        if (this.collider)
             UnityEngine.Object.Destroy(this.collider);
-        foreach (Transform transform in this.transform)
+        foreach (Transform child in this.transform)
         {
-            transform.gameObject.SetActive(false);
+            child.gameObject.SetActive(false);
         }
         // The explosion spawns only if the car is on screen.
         if (this.renderer.isVisible)
-            UnityEngine.Object.Instantiate(this.exploPrefab, this.transform.position, Quaternion.Euler(-(float) 90, (float) 0, (float) 0));
+            UnityEngine.Object.Instantiate(this.exploPrefab, this.transform.position, Quaternion.Euler(-90, 0, 0));
     }
 
     public virtual void Destroyed()
     {
         // Stops emission first, then detaches and marks the emitters for removal so existing
         // particles are not lost with the car.
-        this.skidRight.emissionRate = (float) 0;
-        this.skidLeft.emissionRate = (float) 0;
+        this.skidRight.emissionRate = 0;
+        this.skidLeft.emissionRate = 0;
         this.skidRight.gameObject.AddComponent(typeof(destroySoon));
         this.skidLeft.gameObject.AddComponent(typeof(destroySoon));
         this.skidRight.transform.parent = null;

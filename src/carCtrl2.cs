@@ -37,11 +37,11 @@ public class carCtrl2 : MonoBehaviour
         this.initFriction = 1f;
         this.friction = 1f;
         this.sideFriction = 0.99f;
-        this.speed = (float) 5;
+        this.speed = 5;
         this.acceleration = 1.1f;
         this.deceleration = 0.1f;
-        this.turnSpeed = (float) 6;
-        this.angleLimit = (float) 81;
+        this.turnSpeed = 6;
+        this.angleLimit = 81;
         this.smoothTurn = true;
         this.rayLength = 1.5f;
         this.curVel = Vector3.zero;
@@ -58,8 +58,8 @@ public class carCtrl2 : MonoBehaviour
         Score.gameOver = false;
         Score.newRecord = false;
         // A low centre of mass below the car keeps the rigidbody from tipping over when it drifts.
-        this.rigidbody.centerOfMass = new Vector3((float) 0, -1.5f, 0.2f);
-        if ((bool) this.collider)
+        this.rigidbody.centerOfMass = new Vector3(0, -1.5f, 0.2f);
+        if (this.collider)
             this.distToGround = this.collider.bounds.extents.y;
         this.initSpeed = this.speed;
         this.speed = 0;
@@ -108,15 +108,15 @@ public class carCtrl2 : MonoBehaviour
         if (this.bump || core.isPaused)
             return;
         this.GroundCheck();
-        float num = Vector3.Angle(this.curVel, this.transform.forward);
+        float driftAngle = Vector3.Angle(this.curVel, this.transform.forward);
         if (getButtons.right)
         {
             // While poisoned the left and right inputs are swapped.
             if (!Score.poisoned)
-                this.steer = Mathf.Lerp(this.steer, (float) 1, Time.deltaTime * this.turnSpeed);
+                this.steer = Mathf.Lerp(this.steer, 1, Time.deltaTime * this.turnSpeed);
             else
-                this.steer = Mathf.Lerp(this.steer, (float) -1, Time.deltaTime * this.turnSpeed);
-            if (!(num >= this.angleLimit) && !(num <= -this.angleLimit))
+                this.steer = Mathf.Lerp(this.steer, -1, Time.deltaTime * this.turnSpeed);
+            if (!(driftAngle >= this.angleLimit) && !(driftAngle <= -this.angleLimit))
                 this.friction = Mathf.Lerp(this.friction, this.steer * this.steer * this.sideFriction, Time.deltaTime * this.deceleration);
             else
                 this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
@@ -124,10 +124,10 @@ public class carCtrl2 : MonoBehaviour
         else if (getButtons.left)
         {
             if (!Score.poisoned)
-                this.steer = Mathf.Lerp(this.steer, (float) -1, Time.deltaTime * this.turnSpeed);
+                this.steer = Mathf.Lerp(this.steer, -1, Time.deltaTime * this.turnSpeed);
             else
-                this.steer = Mathf.Lerp(this.steer, (float) 1, Time.deltaTime * this.turnSpeed);
-            if (!(num >= this.angleLimit) && !(num <= -this.angleLimit))
+                this.steer = Mathf.Lerp(this.steer, 1, Time.deltaTime * this.turnSpeed);
+            if (!(driftAngle >= this.angleLimit) && !(driftAngle <= -this.angleLimit))
                 this.friction = Mathf.Lerp(this.friction, this.steer * this.steer * this.sideFriction, Time.deltaTime * this.deceleration);
             else
                 this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
@@ -135,7 +135,7 @@ public class carCtrl2 : MonoBehaviour
         else
         {
             if (this.smoothTurn)
-                this.steer = Mathf.Lerp(this.steer, (float) 0, Time.deltaTime * this.turnSpeed);
+                this.steer = Mathf.Lerp(this.steer, 0, Time.deltaTime * this.turnSpeed);
             else
                 this.steer = 0;
             this.friction = Mathf.Lerp(this.friction, this.initFriction, Time.deltaTime * this.acceleration);
@@ -144,30 +144,30 @@ public class carCtrl2 : MonoBehaviour
         // Off the ground speed decays toward zero and neither rotation nor the velocity blend
         // runs, but the car keeps translating along its last curVel.
         if (!this.grounded)
-            this.speed = Mathf.Lerp(this.speed, (float) 0, Time.deltaTime * this.deceleration);
+            this.speed = Mathf.Lerp(this.speed, 0, Time.deltaTime * this.deceleration);
         if (this.grounded)
         {
             if (this.bump)
                 return;
-            this.transform.Rotate(Vector3.up * this.turnAngle * Time.deltaTime * (float) 30);
-            Vector3 vector = this.transform.forward * this.friction;
-            this.curVel = Vector3.Lerp(this.curVel, vector, this.friction * this.friction * Time.deltaTime);
+            this.transform.Rotate(Vector3.up * this.turnAngle * Time.deltaTime * 30);
+            Vector3 targetVel = this.transform.forward * this.friction;
+            this.curVel = Vector3.Lerp(this.curVel, targetVel, this.friction * this.friction * Time.deltaTime);
             this.speed = this.initSpeed;
             if (!this.noSkidmarks)
                 if (this.steer > 0.7f || this.steer < -0.7f || !(this.curVel.sqrMagnitude >= this.friction * 0.8f * (this.friction * 0.8f)))
                 {
-                    this.skidRight.emissionRate = (float) 30;
-                    this.skidLeft.emissionRate = (float) 30;
+                    this.skidRight.emissionRate = 30;
+                    this.skidLeft.emissionRate = 30;
                 }
                 else
                 {
-                    this.skidRight.emissionRate = (float) 0;
-                    this.skidLeft.emissionRate = (float) 0;
+                    this.skidRight.emissionRate = 0;
+                    this.skidLeft.emissionRate = 0;
                 }
         }
         this.transform.Translate(this.curVel * this.speed * Time.deltaTime, Space.World);
         // Falling below y -5 counts as a crash.
-        if (!(this.transform.position.y >= (float) -5))
+        if (!(this.transform.position.y >= -5))
             this.Bump();
     }
 
@@ -202,18 +202,18 @@ public class carCtrl2 : MonoBehaviour
     public virtual void Bump()
     {
         this.bump = false;
-        if ((bool) this.skidRight)
+        if (this.skidRight)
         {
             this.skidRight.Stop();
             this.skidRight.transform.parent = null;
         }
-        if ((bool) this.skidLeft)
+        if (this.skidLeft)
         {
             this.skidLeft.Stop();
             this.skidLeft.transform.parent = null;
         }
         if (!this.dontPost)
-            GA.API.Design.NewEvent(this.levelScore, (float) Score.score);
+            GA.API.Design.NewEvent(this.levelScore, Score.score);
         if (!this.dontPost)
             GA.API.Design.NewEvent(this.levelTime, Score.time);
         if (!PlayerPrefs.HasKey("WreckedCarCount"))
@@ -222,51 +222,51 @@ public class carCtrl2 : MonoBehaviour
         PlayerPrefs.SetInt("WreckedCarCount", PlayerPrefs.GetInt("WreckedCarCount") + Score.score);
         // Exact float comparison; this achievement fires only if Score.time equals 19.95 exactly.
         if (Score.time == 19.95f)
-            GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_01", (float) 100);
+            GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_01", 100);
         if (Score.score == 6)
-            GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_02", (float) 100);
+            GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_02", 100);
         // Each level has three time achievements; on a level not listed the ids stay null.
-        string text = null;
+        string achievement30 = null;
         if (Application.loadedLevelName == "mall")
-            text = "ACHIEVEMENT_ID_03";
+            achievement30 = "ACHIEVEMENT_ID_03";
         if (Application.loadedLevelName == "suburbia")
-            text = "ACHIEVEMENT_ID_04";
+            achievement30 = "ACHIEVEMENT_ID_04";
         if (Application.loadedLevelName == "cemetery")
-            text = "ACHIEVEMENT_ID_05";
+            achievement30 = "ACHIEVEMENT_ID_05";
         if (Application.loadedLevelName == "highway")
-            text = "ACHIEVEMENT_ID_06";
+            achievement30 = "ACHIEVEMENT_ID_06";
         if (Application.loadedLevelName == "square")
-            text = "ACHIEVEMENT_ID_07";
-        string text2 = null;
+            achievement30 = "ACHIEVEMENT_ID_07";
+        string achievement90 = null;
         if (Application.loadedLevelName == "mall")
-            text2 = "ACHIEVEMENT_ID_08";
+            achievement90 = "ACHIEVEMENT_ID_08";
         if (Application.loadedLevelName == "suburbia")
-            text2 = "ACHIEVEMENT_ID_09";
+            achievement90 = "ACHIEVEMENT_ID_09";
         if (Application.loadedLevelName == "cemetery")
-            text2 = "ACHIEVEMENT_ID_10";
+            achievement90 = "ACHIEVEMENT_ID_10";
         if (Application.loadedLevelName == "highway")
-            text2 = "ACHIEVEMENT_ID_11";
+            achievement90 = "ACHIEVEMENT_ID_11";
         if (Application.loadedLevelName == "square")
-            text2 = "ACHIEVEMENT_ID_12";
-        string text3 = null;
+            achievement90 = "ACHIEVEMENT_ID_12";
+        string achievement180 = null;
         if (Application.loadedLevelName == "mall")
-            text3 = "ACHIEVEMENT_ID_13";
+            achievement180 = "ACHIEVEMENT_ID_13";
         if (Application.loadedLevelName == "suburbia")
-            text3 = "ACHIEVEMENT_ID_14";
+            achievement180 = "ACHIEVEMENT_ID_14";
         if (Application.loadedLevelName == "cemetery")
-            text3 = "ACHIEVEMENT_ID_15";
+            achievement180 = "ACHIEVEMENT_ID_15";
         if (Application.loadedLevelName == "highway")
-            text3 = "ACHIEVEMENT_ID_16";
+            achievement180 = "ACHIEVEMENT_ID_16";
         if (Application.loadedLevelName == "square")
-            text3 = "ACHIEVEMENT_ID_17";
+            achievement180 = "ACHIEVEMENT_ID_17";
         // Time bands: 30 to under 90 seconds gives the first, 90 to under 180 the second, 180 and
         // up the third; under 30 gives none.
-        if (!(Score.time < (float) 30) && !(Score.time >= (float) 90))
-            GooglePlaySingleton.Instance.ReportAchievementProgress(text, (float) 100);
-        else if (!(Score.time < (float) 90) && !(Score.time >= (float) 180))
-            GooglePlaySingleton.Instance.ReportAchievementProgress(text2, (float) 100);
-        else if (!(Score.time < (float) 180))
-            GooglePlaySingleton.Instance.ReportAchievementProgress(text3, (float) 100);
+        if (!(Score.time < 30) && !(Score.time >= 90))
+            GooglePlaySingleton.Instance.ReportAchievementProgress(achievement30, 100);
+        else if (!(Score.time < 90) && !(Score.time >= 180))
+            GooglePlaySingleton.Instance.ReportAchievementProgress(achievement90, 100);
+        else if (!(Score.time < 180))
+            GooglePlaySingleton.Instance.ReportAchievementProgress(achievement180, 100);
         if (Score.score > PlayerPrefs.GetInt(this.levelScore))
             PlayerPrefs.SetInt(this.levelScore, Score.score);
         // A longer survival time than stored is the new record; an unset key reads as 0, so the
@@ -291,9 +291,9 @@ public class carCtrl2 : MonoBehaviour
         // Physics parts are removed and the wreck and explosion spawned after the scores are
         // stored; deactivating the object ends further updates.
         Score.GameOver();
-        if ((bool) this.rigidbody)
+        if (this.rigidbody)
             UnityEngine.Object.Destroy(this.rigidbody);
-        if ((bool) this.collider)
+        if (this.collider)
             UnityEngine.Object.Destroy(this.collider);
         UnityEngine.Object.Instantiate(this.crashedCar, this.transform.position, this.transform.rotation);
         UnityEngine.Object.Instantiate(this.exploPrefab, this.transform.position, Quaternion.identity);
@@ -317,7 +317,7 @@ public class carCtrl2 : MonoBehaviour
             RaycastHit raycastHit = default(RaycastHit);
             // The ray starts 0.1 above the pivot and reaches 0.1 past the collider half height, so
             // it just reaches below the car.
-            if (Physics.Raycast(this.transform.position + new Vector3((float) 0, 0.1f, (float) 0), Vector3.down, out raycastHit, this.distToGround + 0.1f))
+            if (Physics.Raycast(this.transform.position + new Vector3(0, 0.1f, 0), Vector3.down, out raycastHit, this.distToGround + 0.1f))
             {
                 // A hit on anything not tagged Ground leaves grounded unchanged from the last
                 // frame.

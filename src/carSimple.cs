@@ -91,8 +91,7 @@ public class carSimple : MonoBehaviour {
 			Vector3 v = transform.position;
 			// Free-flying mode lifts the car to y = 0.2 here. GroundCheck reports airborne while
 			// the mode is on.
-			float temp = 0.2f;
-			v.y = temp;
+			v.y = 0.2f;
 			transform.position = v;
 				
 		}
@@ -145,31 +144,29 @@ public class carSimple : MonoBehaviour {
 				transform.Rotate (Vector3.up * turnAngle * Time.deltaTime * 30.0f);
 				ratti.transform.Rotate (Vector3.up * turnAngle * Time.deltaTime * 30.0f);
 				
-				Vector3 ff;
-				float aa;
-				Vector3 ff2;
+				Vector3 toMarker;
+				float maxTurn;
+				Vector3 heading;
 				
 				Vector3 pos = suuntima.position;
 				
-				float tempY = transform.position.y;
 				// The marker is flattened to the car's height, so the heading turns only around
 				// the vertical axis.
-				pos.y = tempY;
+				pos.y = transform.position.y;
 				
 				suuntima.position = pos;
 				
-				ff = suuntima.position - transform.position;
- 				aa = turnSpeed * Time.deltaTime;
+				toMarker = suuntima.position - transform.position;
+ 				maxTurn = turnSpeed * Time.deltaTime;
 								
 				// The heading turns toward the marker by at most turnSpeed × deltaTime radians per
 				// frame.
-				ff2 = Vector3.RotateTowards(transform.forward, ff, aa, 0.0f);
-				transform.rotation = Quaternion.LookRotation(ff2);
+				heading = Vector3.RotateTowards(transform.forward, toMarker, maxTurn, 0.0f);
+				transform.rotation = Quaternion.LookRotation(heading);
 
                 
 				// Velocity points at the marker, and its length is the distance to the marker.
-				Vector3 newVel = ff;
-				curVel = Vector3.Lerp (curVel, newVel, friction * friction * Time.deltaTime);
+				curVel = Vector3.Lerp (curVel, toMarker, friction * friction * Time.deltaTime);
 				
 				speed = initSpeed;
 

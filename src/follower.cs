@@ -52,10 +52,10 @@ public class follower : MonoBehaviour
     /// </summary>
     public virtual void ChangeSmoothness()
     {
-        float prevSmooth = 0;
+        float offset = 0;
         float delta = 0.1f;
         delta = 0 + origSpeed / 8;
-        prevSmooth = UnityEngine.Random.Range(-delta, delta);
-        smoothSpeed = origSpeed + prevSmooth;
+        offset = UnityEngine.Random.Range(-delta, delta);
+        smoothSpeed = origSpeed + offset;
     }
 }

@@ -50,16 +50,16 @@ public class hitime : MonoBehaviour
 		string rest;
 		// Everything before the last two digits is whole seconds; for "8346" that is "83".
 		sek = s.Substring(0,s.Length-2);
-		int result1;
-		if (int.TryParse(sek, out result1)) result1 = int.Parse(sek);
+		int seconds;
+		if (int.TryParse(sek, out seconds)) seconds = int.Parse(sek);
 		// Whole seconds split into minutes and remainder: 83 gives 1 minute and 23 seconds, shown
 		// as "01:23.46".
-		int min1 = (int)Mathf.Floor(result1/60);
-		result1 = result1 % 60;
-		sek = string.Empty+result1;
-		if (result1<10) sek = "0"+result1;
-		min = string.Empty+min1;
-		if (min1<10) min = "0"+min1;
+		int minutes = (int)Mathf.Floor(seconds/60);
+		seconds = seconds % 60;
+		sek = string.Empty+seconds;
+		if (seconds<10) sek = "0"+seconds;
+		min = string.Empty+minutes;
+		if (minutes<10) min = "0"+minutes;
 		rest = s.Substring(s.Length-2);
 		niceTime = min+":"+sek+"."+rest;
 		PlayerPrefs.SetString(level+"_niceTime",niceTime);

@@ -33,14 +33,14 @@ public class hitimeLocal : MonoBehaviour
 		string sek;
 		string rest;
 		sek = s.Substring(0,s.Length-2);
-		int result1;
-		if (int.TryParse(sek, out result1)) result1 = int.Parse(sek);
-		int min1 = (int)Mathf.Floor(result1/60);
-		result1 = result1 % 60;
-		sek = string.Empty+result1;
-		if (result1<10) sek = "0"+result1;
-		min = string.Empty+min1;
-		if (min1<10) min = "0"+min1;
+		int seconds;
+		if (int.TryParse(sek, out seconds)) seconds = int.Parse(sek);
+		int minutes = (int)Mathf.Floor(seconds/60);
+		seconds = seconds % 60;
+		sek = string.Empty+seconds;
+		if (seconds<10) sek = "0"+seconds;
+		min = string.Empty+minutes;
+		if (minutes<10) min = "0"+minutes;
 		rest = s.Substring(s.Length-2);
 		string niceTime = min+":"+sek+"."+rest;
 		// The level value "global" switches the heading; every other level uses the level heading.

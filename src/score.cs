@@ -87,12 +87,12 @@ public static class Score {
 		time+=points;
 		PlayerPrefs.SetInt("ZombieKillCount",PlayerPrefs.GetInt("ZombieKillCount")+points);
 		
-		float tempi=0;
-		tempi=PlayerPrefs.GetInt("ZombieKillCount");
+		float killCount=0;
+		killCount=PlayerPrefs.GetInt("ZombieKillCount");
 		
-			if (tempi>=100 && tempi<1000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_100", 100.0f);
-			else if(tempi>=1000 && tempi<10000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_1000", 100.0f);
-			else if(tempi>=10000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_10000", 100.0f);
+			if (killCount>=100 && killCount<1000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_100", 100.0f);
+			else if(killCount>=1000 && killCount<10000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_1000", 100.0f);
+			else if(killCount>=10000)GooglePlaySingleton.Instance.ReportAchievementProgress("ACHIEVEMENT_ID_KILLS_10000", 100.0f);
 			
 
 	}

@@ -10,9 +10,9 @@ public class showName : MonoBehaviour
         // Falls back to the TextMesh on this object when none is assigned in the inspector.
         if (!this.teksti) teksti = (TextMesh)this.gameObject.GetComponent(typeof(TextMesh));
         teksti.text = " ";
-        string levelname = null;
-        levelname = Application.loadedLevelName + "_time";
-        FormatTime(levelname);
+        string levelcode = null;
+        levelcode = Application.loadedLevelName + "_time";
+        FormatTime(levelcode);
     }
     /// <summary>
     /// Shows "RecordName - mm:ss.hh"; the stored seconds are rounded to hundredths, e.g. 83.456
@@ -34,7 +34,7 @@ public class showName : MonoBehaviour
         secs = levelcodeTimeStr.Substring(0, levelcodeTimeStr.Length - 2);
         int secsInt = 0;
         if (int.TryParse(secs, out secsInt)) secsInt = int.Parse(secs);
-        int minsInt = (int)Mathf.Floor((float)(secsInt / 60));
+        int minsInt = (int)Mathf.Floor(secsInt / 60);
         secsInt %= 60;
         secs = string.Empty + secsInt;
         if (secsInt < 10) secs = "0" + secsInt;

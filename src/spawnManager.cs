@@ -19,12 +19,12 @@ public class spawnManager : MonoBehaviour
     {
         // No spawn once the game is over or while the live enemy count is at the cap.
         if (Score.gameOver || Enemy.count >= maxEnemies) return;
-        int newEnemy = 0;
+        int spawnIndex = 0;
         // The int Range excludes its upper bound, so every index is valid; an empty array would
         // throw here.
-        newEnemy = UnityEngine.Random.Range(0, spawnPoints.Length);
+        spawnIndex = UnityEngine.Random.Range(0, spawnPoints.Length);
         GameObject nextVihu = null;
-        nextVihu = (GameObject)Instantiate(vihu, spawnPoints[newEnemy].position, Quaternion.identity);
+        nextVihu = (GameObject)Instantiate(vihu, spawnPoints[spawnIndex].position, Quaternion.identity);
         spawned++;
     }
 }

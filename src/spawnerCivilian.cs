@@ -19,15 +19,15 @@ public class spawnerCivilian : MonoBehaviour
     public virtual void Spawn()
     {
         if (Score.gameOver || Civilian.count >= maxCivilians) return;
-        int newEnemy = 0;
+        int spawnIndex = 0;
         // endPoints must be at least as long as spawnPoints, because the same index pairs each
         // start with its destination.
-        newEnemy = UnityEngine.Random.Range(0, spawnPoints.Length);
+        spawnIndex = UnityEngine.Random.Range(0, spawnPoints.Length);
         GameObject nextVihu = null;
-        nextVihu = (GameObject)Instantiate(vihu[UnityEngine.Random.Range(0, vihu.Length)], spawnPoints[newEnemy].position, Quaternion.identity);
+        nextVihu = (GameObject)Instantiate(vihu[UnityEngine.Random.Range(0, vihu.Length)], spawnPoints[spawnIndex].position, Quaternion.identity);
         // Faces the civilian toward its end point before it is given that point as its target.
-        nextVihu.transform.LookAt(endPoints[newEnemy]);
-        ((civilianAI)nextVihu.GetComponent(typeof(civilianAI))).SetTarget(endPoints[newEnemy]);
+        nextVihu.transform.LookAt(endPoints[spawnIndex]);
+        ((civilianAI)nextVihu.GetComponent(typeof(civilianAI))).SetTarget(endPoints[spawnIndex]);
         i++;
         if (i >= spawnPoints.Length) i = 0;
         spawned++;

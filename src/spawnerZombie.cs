@@ -17,11 +17,11 @@ public class spawnerZombie : MonoBehaviour
     public virtual void Spawn()
     {
         if (Score.gameOver || Zombie.count >= maxZombies) return;
-        int newEnemy = 0;
-        newEnemy = UnityEngine.Random.Range(0, spawnPoints.Length);
+        int spawnIndex = 0;
+        spawnIndex = UnityEngine.Random.Range(0, spawnPoints.Length);
         GameObject nextVihu = null;
         // Random yaw of -111..110 degrees, since the int Range excludes 111.
-        nextVihu = (GameObject)Instantiate(vihu, spawnPoints[newEnemy].position, Quaternion.Euler(0f, UnityEngine.Random.Range(-111, 111), 0f));
+        nextVihu = (GameObject)Instantiate(vihu, spawnPoints[spawnIndex].position, Quaternion.Euler(0f, UnityEngine.Random.Range(-111, 111), 0f));
         // Updates Zombie's count here, so the cap check above sees the new zombie.
         Zombie.Calculate(1);
         spawned++;

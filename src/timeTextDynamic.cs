@@ -29,14 +29,14 @@ public class timeTextDynamic : MonoBehaviour {
 		float minutes = Mathf.Floor(Score.time/60);
 		float seconds = Score.time%60;
 		string secondsText = seconds.ToString(format);
-		string secondsText2;
+		string paddedSecondsText;
 		// Pads the seconds with a leading zero below ten, so 7.3 shows as "00:07.3".
 		if (seconds < 10) {
-			secondsText2= "0"+ secondsText;
+			paddedSecondsText= "0"+ secondsText;
 		} else {
-			secondsText2 = secondsText;
+			paddedSecondsText = secondsText;
 		}
-		string timeText = string.Format("{0:00}:{1:00}", minutes, secondsText2);
+		string timeText = string.Format("{0:00}:{1:00}", minutes, paddedSecondsText);
 		if (Score.time > levelRecord){
 			renderer.material.color = recordtimeColor;
 		}

@@ -22,15 +22,15 @@ public class timeTextStatic : MonoBehaviour {
 	public virtual void  FormatTime (){
 		// Works in hundredths, e.g. 75.456 seconds rounds to 7546.
 		int rounded = (int)Mathf.Round(Score.time*100);
-		string seconds = rounded.ToString("F0");
+		string hundredths = rounded.ToString("F0");
 		// Pads to two digits so the last two digits can always be taken as hundredths.
-		if (seconds.Length <= 1) {
-			seconds = "0"+seconds;
+		if (hundredths.Length <= 1) {
+			hundredths = "0"+hundredths;
 		}
 		string min1;
 		string sec1;
 		string dec1;
-		sec1 = seconds.Substring(0, seconds.Length-2);
+		sec1 = hundredths.Substring(0, hundredths.Length-2);
 		int basenum = 0;
 		if (int.TryParse(sec1, out basenum)) basenum = int.Parse(sec1);
 		// 7546 gives 75 whole seconds, which splits into 1 minute and 15 seconds, shown as
@@ -45,7 +45,7 @@ public class timeTextStatic : MonoBehaviour {
 		if (min < 10){
 			min1 = "0"+min;
 		}
-		dec1 = seconds.Substring(seconds.Length-2);
+		dec1 = hundredths.Substring(hundredths.Length-2);
 		niceTime = min1+":"+sec1+"."+dec1;
 		Score.niceTime = niceTime;
 		tm.text = niceTime;
